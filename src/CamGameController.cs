@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CamGameController : MonoBehaviour 
+{
+	void Start ()
+	{
+	}
+	
+	void Update () 
+	{
+	}
+}

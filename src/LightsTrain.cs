@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LightsTrain : MonoBehaviour {
+
+	void OnTriggerEnter (){
+		TrainUserControls.Instance.LightsChange();
+		Destroy (gameObject);
+	}
+}
