@@ -12,7 +12,7 @@ public class CameraButton : MonoBehaviour
     {
         //game action part
 
-        if (NGameMenu.Instance.State == NGameMenu.GameState.InGame) //CHECKED FOR GAME NOT PAUSED
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal) //CHECKED FOR GAME NOT PAUSED
 		
 		{
                 // A tap counts only while the inside camera is active and the game is in the

@@ -90,7 +90,7 @@ public class CustomAudioSource : MonoBehaviour {
         {
             // needToContinue is set only when Pause interrupts playback, so Resume restarts only
             // interrupted sources.
-            if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Hide)
+            if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Normal)
             {
                 if (MuteOnPause && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Pause
                             || MuteOnEnd && (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Loss

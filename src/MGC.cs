@@ -4,7 +4,7 @@ public class MGC : MonoBehaviour
 {
     public GameObject MGButton;
 
-    private NMenu.NMenuState prev;
+    private MenuController.statusMenu prev;
     // Use this for initialization
     void Start()
     {
@@ -14,15 +14,15 @@ public class MGC : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (NMenu.Instance.State != prev)
+        if (MenuController.Instance.StatusMenu != prev)
         {
             OnStateChanged();
-            prev = NMenu.Instance.State;
+            prev = MenuController.Instance.StatusMenu;
         }
     }
 
     void OnStateChanged()
     {
-        MGButton.SetActive(NMenu.Instance.State == NMenu.NMenuState.Normal);
+        MGButton.SetActive(MenuController.Instance.StatusMenu == MenuController.statusMenu.main);
     }
 }

@@ -47,7 +47,7 @@ public class SoundManager : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if(NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play)
+		if(NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal)
 		{
 			CheckStartIdle();
 			CheckOverSpeedOnStation();

@@ -11,7 +11,7 @@ public class SpeedLeveler : MonoBehaviour
     private void Update()
     {
         if (controls.camInside.gameObject.activeSelf == true &&
-            NGameMenu.Instance.State == NGameMenu.GameState.InGame) // CHECKED FOR GAME NOT PAUSED
+            NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal) // CHECKED FOR GAME NOT PAUSED
         {
             // Resetting lastMousePosition on press makes the first drag delta zero instead of a
             // jump from an old position.

@@ -15,7 +15,7 @@ public class StopForceMusicGame : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		if(!cacheMusic.activeSelf && !cacheSounds.activeSelf && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play)
+		if(!cacheMusic.activeSelf && !cacheSounds.activeSelf && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal)
 		{
 			cacheMusic.SetActive(true);
 			cacheSounds.SetActive(true);

@@ -43,7 +43,7 @@ public class TrainSound : MonoBehaviour {
 		source.volume = speed * UserSettings.SoundVolume;
 		source.pitch = 1 + speed * 0.33f;
 
-		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.ShowMenu){
+		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal){
 			source.mute = false;
 		}
 		else{

@@ -141,7 +141,7 @@ public class TrainUserControls : MonoBehaviour
 			tryEndRoute = false;
 		}
 
-		if (!train.canMove && NGameMenu.Instance.State == NGameMenu.States.Game)
+		if (!train.canMove && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal)
 		{
 			if (train.nextSpawner != null)
 				train.nextSpawner.RespawnTrain();

@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// Each test starts from a reset engine and empty PlayerPrefs in a file of its own.
+public abstract class GameTest : IDisposable {
+	protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+
+	protected GameTest() {
+		EngineHost.Reset();
+		PlayerPrefs.Open(prefsFile);
+	}
+
+	public void Dispose() { File.Delete(prefsFile); }
+
+	/// Starts the example as a user does: scene 0 loaded, the saved prefs read.
+	protected void StartGame() { Program.Start(prefsFile); }
+
+	protected static void Run(params string[] commands) {
+		foreach (string command in commands) {
+			string output = Program.Run(command);
+			Assert.False(output.StartsWith("error"), command + ": " + output);
+		}
+	}
+
+	/// From the menu to map 0 loaded with train 0, as the menu's buttons do it.
+	protected void StartLevel() {
+		StartGame();
+		Run("MenuController.PlayBtn", "wait 3", "MenuController.GoToMapSelect", "MenuController.ClickMap 0", "MenuController.GoToLevel", "wait 12");
+		Assert.Equal("game0", Application.loadedLevelName);
+	}
+
+	protected static void Lever(float value) {
+		Run("set UISpeedLeveler.slider.value " + value.ToString(System.Globalization.CultureInfo.InvariantCulture), "UISpeedLeveler.OnChange");
+	}
+
+	/// Drives from the start or a station to the next one and stops there.
+	protected static void DriveToNextStation(float seconds) {
+		Lever(0.6f);
+		Run("wait " + seconds);
+		Lever(0f);
+		Run("wait 10");
+	}
+}
