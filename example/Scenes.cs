@@ -65,7 +65,10 @@ public static class Scenes {
 		if (t == typeof(GameObject)) return go;
 		Component c = go.AddComponent(t == typeof(UITweener) ? typeof(TweenAlpha) : t);
 		if (c is ScrollRect scroll) scroll.horizontalScrollbar = go.AddComponent<Scrollbar>();
-		if (c is AudioSource source) source.clip = (AudioClip)Make(typeof(AudioClip), name, null);
+		if (c is AudioSource source) {
+			source.playOnAwake = false;
+			source.clip = (AudioClip)Make(typeof(AudioClip), name, null);
+		}
 		return c;
 	}
 

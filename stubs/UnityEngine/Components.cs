@@ -39,6 +39,10 @@ namespace UnityEngine {
 		}
 		public void Stop() { playing = false; oneShotEnd = -1f; }
 		public void Pause() { Stop(); }
+		internal override void EngineEnabled(bool on) {
+			if (!on) Stop();
+			else if (playOnAwake && clip != null) Play();
+		}
 	}
 
 	// A device stand-in: Start hands back a silent clip of the asked length and rate.

@@ -134,13 +134,14 @@ namespace UnityEngine {
 			if (c is MonoBehaviour mb) {
 				if (!mb.awoken) { mb.awoken = true; mb.Call("Awake"); }
 				if (mb.enabledFlag && !mb.enabledCalled && mb.gameObject.activeInHierarchy) { mb.enabledCalled = true; mb.Call("OnEnable"); }
-			}
+			} else if (c is Behaviour b && b.enabledFlag) b.EngineEnabled(true);
 		}
 		internal static void ActivationChanged(GameObject go, bool active) {
 			if (building > 0 || go.isPrefab) return;
 			var comps = go.GetComponentsInChildren<Component>(true).Where(c => c.gameObject.activeInHierarchy == active).ToArray();
 			foreach (Component c in comps) {
 				if (active) Wake(c);
+				else if (c is Behaviour b && !(c is MonoBehaviour) && b.enabledFlag) b.EngineEnabled(false);
 				else if (c is MonoBehaviour mb) {
 					mb.StopAllCoroutines();
 					if (mb.enabledCalled) { mb.enabledCalled = false; mb.Call("OnDisable"); }
@@ -148,7 +149,8 @@ namespace UnityEngine {
 			}
 		}
 		internal static void EnabledChanged(Behaviour b, bool value) {
-			if (building > 0 || b.gameObject.isPrefab || !(b is MonoBehaviour mb) || !b.gameObject.activeInHierarchy) return;
+			if (building > 0 || b.gameObject.isPrefab || !b.gameObject.activeInHierarchy) return;
+			if (!(b is MonoBehaviour mb)) { b.EngineEnabled(value); return; }
 			if (value) Wake(mb);
 			else if (mb.enabledCalled) { mb.enabledCalled = false; mb.Call("OnDisable"); }
 		}

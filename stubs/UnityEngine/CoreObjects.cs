@@ -153,6 +153,8 @@ namespace UnityEngine {
 			}
 		}
 		public bool isActiveAndEnabled { get { return enabledFlag && gameObject.activeInHierarchy; } }
+		/// Called when an engine component (not a script) becomes active and enabled, or stops being so.
+		internal virtual void EngineEnabled(bool on) { }
 	}
 
 	public class MonoBehaviour : Behaviour {
