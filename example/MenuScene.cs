@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
+
+/// The main menu scene (0).
+public static partial class Scenes {
+	// ---------- 0: menu ----------
+
+	static void Menu() {
+		Skills();
+		Add<MusicPlayer>("MusicPlayer").GetComponent<AudioSource>().clip = AudioClip.Create("music", 441000, 1, 44100, false);
+		Sounds();
+		var menuMusic = Add<MenuMusic>("MenuMusic");
+		Add<AudioSource>("ambience", menuMusic.transform).clip = AudioClip.Create("ambience", 441000, 1, 44100, false);
+
+		var cam = Add<Camera>("Main Camera", null, 0, 2, -10);
+		cam.tag = "MainCamera";
+		var blur = cam.gameObject.AddComponent<BlurOptimized>();
+		blur.enabled = false;
+		var tweenCam = cam.gameObject.AddComponent<TweenPosition>();
+		tweenCam.enabled = false;
+		var rotationCam = cam.gameObject.AddComponent<TweenRotation>();
+		rotationCam.enabled = false;
+
+		var ui = Obj("UI Root");
+		ui.AddComponent<UIRoot>();
+		var chooseGUI = Obj("TrainChooseGUI", ui.transform);
+		chooseGUI.SetActive(false);
+		var next = Obj("NextButton", ui.transform);
+		next.SetActive(false);
+
+		var stats = Filled<StatisticPlayer>("StatisticPlayer", ui.transform);
+		stats.Pers = new Image[4]; stats.ZvanieStatisticWindow = new Image[4]; stats.ZvanieMain = new Image[4]; stats.Avatar = new Image[4];
+		Fill(stats);
+		stats.InfoWindow.SetActive(false);
+
+		var scores = Add<MenuScores>("MenuScores", ui.transform);
+		scores.enabledLogoMap = new GameObject[4];
+		Fill(scores);
+		scores.LockImage.SetActive(false);
+
+		Filled<InfoTrainsData>("InfoTrainsData", ui.transform);
+		Filled<ScrollAutoTrain>("ScrollAutoTrain", ui.transform);
+
+		var skin = Add<ChangeSkinTrain>("ChangeSkinTrain", ui.transform);
+		for (int i = 0; i < 4; i++) {
+			var model = Add<Renderer>("TrainModel" + i, null, 20 * i, 0, 0);
+			model.sharedMaterial = trainMaterials[i];
+			skin.MainVagon[i] = model;
+		}
+		skin.mVagonTexture = (Texture[])skins.Clone();
+		skin.AllColors = new Color32[17];
+		for (int i = 0; i < 17; i++) skin.AllColors[i] = Color.Lerp(Color.red, Color.blue, i / 16f);
+		Fill(skin);
+
+		var cut = Add<CutScenesMenu>("CutScenesMenu");
+		for (int i = 0; i < 4; i++) {
+			cut.cameraItems[i] = Add<CutSceneItem>("CutSceneItem" + i, null, 20 * i, 0, 0);
+			for (int k = 0; k < 3; k++) Add<Camera>("CutCam" + k, cut.cameraItems[i].transform, k, 3, -5).enabled = false;
+		}
+		cut.MainCam = cam.gameObject;
+		cut.TrainChooseGUI = chooseGUI;
+		cut.NextButton = next;
+		Fill(cut);
+		cut.Black.enabled = false;
+
+		var menu = Add<MenuController>("MenuController", ui.transform);
+		menu.CutSceneScript = cut;
+		menu.scoresController = scores;
+		menu.TrainChooseGUI = chooseGUI;
+		menu.NextButton = next;
+		menu.UIRoot = ui;
+		menu.CameraTransform = cam.transform;
+		menu.tweenCam = tweenCam;
+		menu.rotationCam = rotationCam;
+		menu.blurEffect = blur;
+		menu.levelPointFrom = Obj("LevelPointFrom").transform;
+		menu.levelPointTo = Obj("LevelPointTo", null, 0, 1, 0).transform;
+		for (int i = 0; i < 4; i++) menu.posCam[i] = Obj("PosCam" + i, null, 20 * i, 2, -8).transform;
+		menu.LensTrains = new GameObject[4];
+		menu.logosTrains = new Image[4];
+		menu.Helps = new GameObject[2];
+		menu.MapsContainer = Obj("MapsContainer", ui.transform);
+		menu.MapsContainer.AddComponent<TweenAlpha>().enabled = false;
+		menu.MapsContainer.SetActive(false);
+		menu.gpB = Filled<GirlPlayButtonControl>("GirlPlayButtonControl", ui.transform);
+		Fill(menu);
+		foreach (GameObject go in new[] { menu.CanvasSelectTrains, menu.CanvasSelectMaps, menu.InfoTrainButton, menu.InfoScroll, menu.InfoBtn,
+				menu.TrainsUI, menu.CloseInfo, menu.SettingsPanel, menu.NextBtnMap })
+			go.SetActive(false);
+		foreach (UITweener tween in new UITweener[] { menu.handle, menu.BackTween, menu.Girl, menu.LogoGame, menu.HelpTween, menu.YourProfile })
+			tween.enabled = false;
+		foreach (TweenScale scale in menu.trainScale) scale.enabled = false;
+		stats.Canvas = ui;
+		stats.Menu = menu.TrainsUI;
+
+		var reward = Filled<RewardedStat>("RewardedStat", ui.transform);
+		reward.Pers = new Image[4];
+		Fill(reward);
+		reward.WindowReward.SetActive(false);
+		var timer = Filled<timerContent>("timerContent", ui.transform);
+		timer.TimerObj.SetActive(false);
+		Filled<LocalizatorMenu>("LocalizatorMenu", ui.transform);
+		Filled<InputName>("InputName", ui.transform);
+		var daily = Add<DailyContract>("DailyContract", ui.transform);
+		daily.GuiContainer = new GameObject[] { chooseGUI };
+		Fill(daily);
+		daily.Menu.SetActive(false);
+		menu.DailyContract = daily.DailyButton;
+		Filled<MGC>("MGC", ui.transform);
+		var settings = Add<GameSettingPanel>("GameSettingPanel", menu.SettingsPanel.transform);
+		Fill(settings);
+		settings.Music.onChange.Add(new EventDelegate(settings, "SetMusicVolume"));
+		settings.Sound.onChange.Add(new EventDelegate(settings, "SetSoundVolume"));
+	}
+}
