@@ -82,9 +82,9 @@ public class PlayTests : GameTest {
 	public void CarryingEnoughPassangersWinsAndTheResultsAreSaved() {
 		StartLevel();
 		Stats.Money = 50;
+		GameController.Instance.tickets = 1;
 		DriveToNextStation(9);
 		Run("TrainUserControls.SwitchDoors", "wait 15", "TrainUserControls.SwitchDoors", "wait 3");
-		GameController.Instance.tickets = 1;
 		DriveToNextStation(14);
 		Run("TrainUserControls.SwitchDoors", "wait 20");
 		Assert.Equal(NGameMenu.NGameMenuState.Win, NGameMenu.Instance.State);
