@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,13 +13,15 @@ public static partial class Scenes {
 	static void Loading() {
 		Filled<LoadProgressBar>("LoadProgressBar").loadIm.fillAmount = 0f;
 		Add<CustomLevelLoader>("CustomLevelLoader");
+		LoadingScreen();
 	}
 
 	// ---------- 1, 3-6: the levels ----------
 
 	static void Level(int map, bool tutorial) {
 		Skills();
-		Sounds();
+		var sounds = Sounds();
+		sounds.clips = sounds.clips.Append(AudioClip.Create("horn", 22050, 1, 44100, false)).ToArray();
 		Filled<DoorsSound>("DoorsSound");
 		var warnings = Filled<WarningManager>("WarningManager");
 		warnings.defaultLifeTime = 5f;
@@ -109,6 +112,10 @@ public static partial class Scenes {
 		Fill(cutScene);
 		foreach (GameObject c in cutScene.CamsCut) c.SetActive(false);
 		if (tutorial) Filled<Tutorial>("Tutorial", ui.transform);
+		RouteParts(route, stations, spawner);
+		LevelSounds(ui.transform, results.GetComponent<UICoinCounter>());
+		LevelEffects(ui.transform, results.GetComponent<UICoinCounter>(), endButtons);
+		Services("game", ui.transform);
 	}
 
 	static Station MakeStation(int index, float z, bool last) {
@@ -120,6 +127,7 @@ public static partial class Scenes {
 		station.stopPositionForward = Obj("StopForward", station.transform, -4, 0, 0).transform;
 		station.stopPositionBackward = Obj("StopBackward", station.transform, -4, 0, 0).transform;
 		station.stationCamera = Add<Camera>("StationCamera", station.transform, 3, 3, 0);
+		station.stationCamera.gameObject.AddComponent<LookAtEr>().target = station.stopPositionForward;
 		station.stationCamera.gameObject.SetActive(false);
 		station.spawnPoints = new Transform[3];
 		for (int i = 0; i < 3; i++) station.spawnPoints[i] = Obj("SpawnPoint" + i, station.transform, 1, 0, -10 + 10 * i).transform;
@@ -138,6 +146,8 @@ public static partial class Scenes {
 		go.AddComponent<Rigidbody>().isKinematic = true;
 		Box(go, new Vector3(0.5f, 1.8f, 0.5f), false);
 		go.AddComponent<AICharacterControl>();
+		go.AddComponent<Renderer>();
+		go.AddComponent<RandomMaterialChooser>().mats = clothes;
 		return go.AddComponent<PassangerController>();
 	}
 
@@ -179,6 +189,10 @@ public static partial class Scenes {
 		go.AddComponent<TrainPassangerMood>();
 		var lights = go.AddComponent<TrainLights>();
 		lights.lights.Add(Add<Light>("Headlight", go.transform, 0, 1, 10));
+		lights.stationIntensity = 3f;
+		var cabinButton = Add<Renderer>("CabinButton", go.transform, 0.5f, 1.5f, 9);
+		cabinButton.sharedMaterial = new Material(Shader.Find("Rim")) { name = "CabinButton" };
+		cabinButton.gameObject.AddComponent<RimPingPong>().rend = cabinButton;
 		lights.Projectors = new GameObject[] { lights.lights[0].gameObject };
 		var people = go.AddComponent<PeopleInTrain>();
 		people.holderController = holder;
@@ -193,5 +207,201 @@ public static partial class Scenes {
 		foreach (GameObject c in controls.CamObjects) c.SetActive(false);
 		controls.guiCam.SetActive(false);
 		return train;
+	}
+
+	// ---------- the route's zones and scripted events, the level's sounds and UI effects ----------
+
+	static readonly Material[] clothes = { new Material(Shader.Find("Standard")) { name = "ClothesRed" },
+		new Material(Shader.Find("Standard")) { name = "ClothesBlue" }, new Material(Shader.Find("Standard")) { name = "ClothesGrey" } };
+
+	static AudioClip Clip(string name, float seconds) { return AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false); }
+
+	/// A trigger box across the track at z.
+	static T RouteGate<T>(string name, float z, float length = 1f) where T : Component {
+		var c = Add<T>(name, null, 0, 0, z);
+		BoxCollider box = c.GetComponent<BoxCollider>();
+		if (!box) box = c.gameObject.AddComponent<BoxCollider>();
+		box.size = new Vector3(8, 5, length);
+		box.isTrigger = true;
+		return c;
+	}
+
+	static void RouteSpeedArea(string name, float z, TrainSpeedControlManager.SpeedLimit forward, TrainSpeedControlManager.SpeedLimit backward) {
+		RouteGate<TrainSpeedArea>(name, z).settings = new[] {
+			new TrainSpeedArea.Settings { forward = true, speedLimit = forward },
+			new TrainSpeedArea.Settings { forward = false, speedLimit = backward } };
+	}
+
+	static T RouteTrigger<T>(string name, float z, MonoBehaviour target, string method) where T : TTrigger {
+		var trigger = RouteGate<T>(name, z);
+		trigger.isCriteriaPlayer = true;
+		trigger.onTriggerEnter.Add(new EventDelegate(target, method));
+		return trigger;
+	}
+
+	/// Slow from past Station0 to past Station1; above ground between z 200 and 250 (day sky, rain, free
+	/// cameras, lights off); a train standing on the terminal track past Station2; the second lap starts
+	/// at Station0 with the buffer stop at the route's end and the terminal track clear.
+	static void RouteParts(Route route, List<Station> stations, TrainSpawner first) {
+		for (int i = 51; i <= 55; i++) Obj("Point" + i, route.transform, 0, 0, 10 * i);
+		route.GetPoints();
+		RouteSpeedArea("SlowZone", 170, TrainSpeedControlManager.SpeedLimit.slow, TrainSpeedControlManager.SpeedLimit.fast);
+		RouteSpeedArea("FastZone", 350, TrainSpeedControlManager.SpeedLimit.fast, TrainSpeedControlManager.SpeedLimit.slow);
+
+		var sky = Add<SkyBoxSetter>("SkyBoxSetter");
+		sky.night = new Material(Shader.Find("Skybox/Procedural")) { name = "Night" };
+		sky.day = new Material(Shader.Find("Skybox/Procedural")) { name = "Day" };
+		RenderSettings.skybox = sky.night;
+		RenderSettings.ambientIntensity = 0.35f;
+		RenderSettings.fogDensity = 0.035f;
+		var rain = Obj("Rain");
+		rain.SetActive(false);
+		foreach (bool surface in new[] { true, false }) {
+			float z = surface ? 200 : 250;
+			var cameras = RouteGate<CameraSwitcher>(surface ? "SurfaceCameras" : "TunnelCameras", z);
+			cameras.setState = surface;
+			cameras.rain = rain;
+			RouteGate<LightsTrain>(surface ? "LightsOff" : "LightsOn", z + 2);
+			first.triggers.Add(RouteTrigger<TTrigger>(surface ? "Daylight" : "Tunnel", z, sky, surface ? "BeginDay" : "BeginNight"));
+		}
+		RouteGate<LightZone>("LightZone", 300, 60);
+
+		var announcement = Add<CustomAudioSource>("TerminalAnnouncement");
+		announcement.AutoPlay = false;
+		var voice = announcement.GetComponent<AudioSource>();
+		voice.playOnAwake = false;
+		voice.clip = Clip("terminal", 2f);
+		var terminal = RouteTrigger<TTrigger3st>("TerminalTrigger", 420, announcement, "Play");
+		terminal.criteria = first;
+		first.active = true;
+
+		var again = Add<TrainSpawner>("TrainSpawnerLap2", null, 0, 0, 115);
+		again.spawnPoint = again.transform;
+		again.firstRoute = route;
+		again.firstPoint = route.points[13];
+		again.forward = true;
+		again.initOnStation = stations[0];
+		again.triggers.AddRange(first.triggers);
+		first.triggers.Add(terminal);
+		first.nextSpawner = again;
+		var end = RouteGate<EndLevelTrain>("EndLevelTrain", 500);
+		end.gameObject.SetActive(false);
+		again.gObjectsToActivate.Add(end.gameObject);
+		again.gObjectsToDeactivate.Add(RouteEventTrain(route).gameObject);
+	}
+
+	static Train RouteEventTrain(Route route) {
+		var train = Add<Train>("EventTrain", null, 0, 0, 525);
+		train.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+		Box(train.gameObject, new Vector3(3, 3, 20), false);
+		var follower = train.gameObject.AddComponent<RouteFollower>();
+		follower.target = Obj("Target", train.transform, 0, 0, 10).transform;
+		follower.currentRoute = route;
+		var controller = train.gameObject.AddComponent<TrainController>();
+		controller.follower = follower;
+		controller.isEventTrain = true;
+		controller.fixY = true;
+		return train;
+	}
+
+	static void LevelSounds(Transform ui, UICoinCounter counter) {
+		var horn = Add<Horn>("Horn", ui);
+		horn.hornSource = Add<AudioSource>("HornSource", horn.transform);
+		horn.hornSource.playOnAwake = false;
+		horn.hornSource.clip = Clip("horn_loop", 5f);
+		Fill(horn);
+		var hints = Add<SoundManager>("SoundManager");
+		hints.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		Fill(hints);
+		Fill(Add<NotificationController>("NotificationController")).counter = counter;
+		var endSounds = Filled<WinLooseSounds>("WinLooseSounds", ui);
+		foreach (AudioSource end in new[] { endSounds.win, endSounds.loose }) {
+			end.playOnAwake = true;
+			end.gameObject.AddComponent<AudioFader>().To = 1f;
+			end.gameObject.SetActive(false);
+		}
+		Filled<TrainSound>("TrainSound");
+		Add<MusicPlayerFix>("MusicPlayerFix").vol = 0.5f;
+		var ambience = Add<CustomAudioSource>("TunnelAmbience");
+		ambience.GetComponent<AudioSource>().playOnAwake = false;
+		ambience.DelayedStart = 1f;
+		ambience.CustomLoop = true;
+		ambience.LoopInterval = 4f;
+		ambience.LoopSounds = new[] { Clip("drip", 0.5f), Clip("wind", 2f), Clip("rumble", 3f) };
+	}
+
+	static void LevelEffects(Transform ui, UICoinCounter counter, EndGameNextButton endButtons) {
+		var camSwitch = Add<UIButton>("CameraSwitchButton", ui);
+		camSwitch.gameObject.AddComponent<CameraSwitch>();
+		var camButton = Add<UIWidget>("CameraButton", ui);
+		camButton.gameObject.AddComponent<UIButton>();
+		camButton.gameObject.AddComponent<CameraButtonGUIButtonAutoAssigner>().methodName = "CamButtonClick";
+		camButton.gameObject.AddComponent<UICameraButton>();
+
+		var arrow = ui.GetComponentInChildren<HelpSpeedUI>().Up.gameObject.AddComponent<UITextureAnimator>();
+		arrow.textures = new Texture2D[4];
+		for (int i = 0; i < 4; i++) arrow.textures[i] = new Texture2D(4, 4) { name = "Arrow" + i };
+		arrow.delay = 1f;
+		arrow.speed = 8f;
+		ui.GetComponentInChildren<SignsVizualizer>().label.gameObject.AddComponent<UIFade>();
+		counter.goldCount.gameObject.AddComponent<UICoinsLabelColorer>().animStats = true;
+		counter.winLabel.text = "Route done";
+		counter.gameOver.text = "Game over: too many fines";
+		counter.winLabel.enabled = counter.gameOver.enabled = false;
+		var coins = Add<Text>("Coins", endButtons.CanvasCustom.transform);
+		coins.gameObject.AddComponent<NewUICoins>();
+		coins.gameObject.AddComponent<UICanvasColorer>();
+		foreach (NGameMenuStateShower shower in ui.GetComponentsInChildren<NGameMenuStateShower>())
+			if (shower.showOnlyOn == NGameMenu.NGameMenuState.Pause) Add<UILabel>("PauseCoins", shower.objects[0].transform).gameObject.AddComponent<UICoins>();
+		Add<SimpleFpsCounter>("SimpleFpsCounter");
+	}
+
+	static T LoadingElement<T>(string name, Transform parent) where T : Component {
+		var go = new GameObject(name, typeof(RectTransform));
+		go.transform.SetParent(parent, false);
+		return go.AddComponent<T>();
+	}
+
+	/// The loading screen's uGUI: background, map preview, fading panel with the dotted label, a spinner and a
+	/// hint; and a ball to roll while the map loads.
+	static void LoadingScreen() {
+		var canvas = Obj("Canvas").transform;
+		var background = LoadingElement<Image>("Background", canvas);
+		background.sprite = Sprite.Create(new Texture2D(1920, 1080), new Rect(0, 0, 1920, 1080), new Vector2(0.5f, 0.5f));
+		background.gameObject.AddComponent<AspectRatioFitter>();
+		background.gameObject.AddComponent<AspectRatioHelper>();
+		LoadingElement<Image>("MapPreview", canvas).gameObject.AddComponent<MissingImageColor>().color = new Color(0.5f, 0.5f, 0.5f, 1f);
+		var panel = LoadingElement<CanvasGroup>("LoadingPanel", canvas);
+		var fade = panel.gameObject.AddComponent<UTweenAlpha>();
+		fade.To = 1f;
+		fade.Duration = 0.5f;
+		var label = LoadingElement<Text>("LoadingText", panel.transform);
+		label.text = "Loading";
+		label.gameObject.AddComponent<NULoadingLabel>();
+		var spinner = LoadingElement<Image>("Spinner", panel.transform);
+		spinner.gameObject.AddComponent<NURotator>().SpeedVector = new Vector3(0, 0, -180);
+		var pulse = spinner.gameObject.AddComponent<UTweenScale>();
+		pulse.From = new Vector2(1f, 1f);
+		pulse.To = new Vector2(1.2f, 1.2f);
+		pulse.PlayStyle = UTween.Style.PingPong;
+		var blink = spinner.gameObject.AddComponent<UTweenColor>();
+		blink.From = Color.white;
+		blink.To = new Color(1f, 0.92f, 0.016f, 1f);
+		blink.PlayStyle = UTween.Style.Loop;
+		var hint = LoadingElement<Text>("Hint", panel.transform);
+		hint.text = "menu_text_1";
+		hint.gameObject.AddComponent<LocalizeUIText>();
+		var slide = hint.gameObject.AddComponent<UTweenPosition>();
+		slide.RePosition = UTweenPosition.PositionStyle.anchor;
+		slide.From = new Vector3(0, -400, 0);
+		slide.To = new Vector3(0, -300, 0);
+		slide.Duration = 0.5f;
+		slide.unscaledTime = true;
+		Add<OSXHandler>("OSXHandler");
+
+		var cam = Add<Camera>("Main Camera", null, 0, 3, 0);
+		cam.tag = "MainCamera";
+		cam.transform.rotation = Quaternion.Euler(20, 90, 0);
+		Add<BallUserControl>("Ball", null, 4, 0.5f, 0);
 	}
 }

@@ -39,6 +39,8 @@ public static partial class Scenes {
 
 		var scores = Add<MenuScores>("MenuScores", ui.transform);
 		scores.enabledLogoMap = new GameObject[4];
+		scores.LockImage = Obj("MenuScores.LockImage", scores.transform);
+		scores.BlockText = Add<UILabel>("MenuScores.BlockText", scores.LockImage.transform);
 		Fill(scores);
 		scores.LockImage.SetActive(false);
 
@@ -67,7 +69,8 @@ public static partial class Scenes {
 		Fill(cut);
 		cut.Black.enabled = false;
 
-		var menu = Add<MenuController>("MenuController", ui.transform);
+		// Off the UI root, which OpenInfoScroll hides for the cut-scene while the info scroll and its close button stay.
+		var menu = Add<MenuController>("MenuController");
 		menu.CutSceneScript = cut;
 		menu.scoresController = scores;
 		menu.TrainChooseGUI = chooseGUI;
@@ -101,9 +104,16 @@ public static partial class Scenes {
 		reward.Pers = new Image[4];
 		Fill(reward);
 		reward.WindowReward.SetActive(false);
-		var timer = Filled<timerContent>("timerContent", ui.transform);
-		timer.TimerObj.SetActive(false);
-		Filled<LocalizatorMenu>("LocalizatorMenu", ui.transform);
+		var timer = Add<timerContent>("timerContent", ui.transform);
+		var rewardButton = Add<UIButton>("RewardButton", ui.transform);
+		rewardButton.onClick.Add(new EventDelegate(reward, "OpenWindow"));
+		timer.ActiveButton = rewardButton.gameObject;
+		timer.TimerObj = Obj("timerContent.TimerObj", timer.transform);
+		timer.textTimer = Add<Text>("timerContent.textTimer", timer.TimerObj.transform);
+		Fill(timer).TimerObj.SetActive(false);
+		var texts = Add<LocalizatorMenu>("LocalizatorMenu", ui.transform);
+		texts.Lock = Add<UILabel>("LocalizatorMenu.Lock", scores.LockImage.transform);
+		Fill(texts);
 		Filled<InputName>("InputName", ui.transform);
 		var daily = Add<DailyContract>("DailyContract", ui.transform);
 		daily.GuiContainer = new GameObject[] { chooseGUI };
@@ -111,9 +121,50 @@ public static partial class Scenes {
 		daily.Menu.SetActive(false);
 		menu.DailyContract = daily.DailyButton;
 		Filled<MGC>("MGC", ui.transform);
-		var settings = Add<GameSettingPanel>("GameSettingPanel", menu.SettingsPanel.transform);
+		// The sound and music controls sit on the menu itself: nothing in the code opens SettingsPanel (NGUI did).
+		var settings = Add<GameSettingPanel>("GameSettingPanel", ui.transform);
 		Fill(settings);
 		settings.Music.onChange.Add(new EventDelegate(settings, "SetMusicVolume"));
 		settings.Sound.onChange.Add(new EventDelegate(settings, "SetSoundVolume"));
+		var bar = Add<UISlider>("SoundMusicBar", ui.transform);
+		bar.foregroundWidget = Add<UISprite>("SoundMusicBar.foreground", bar.transform);
+		Fill(bar.gameObject.AddComponent<SoundMusicBar>());
+		Add<Slider>("NewSoundMusicBar", ui.transform).gameObject.AddComponent<NewSoundMusicBar>();
+		Filled<UISoundButton>("UISoundButton", ui.transform);
+		var soundButtons = Filled<MenuButtonSounds>("MenuButtonSounds", ui.transform);
+		soundButtons.EnableBtn.SetActive(false);
+		soundButtons.DisableBtn.SetActive(false);
+		Depot(ui.transform);
+		Services("menu", ui.transform);
+	}
+
+	// ---------- the depot, in the same scene ----------
+
+	static void Depot(Transform ui) {
+		var depo = Add<DepoController>("Depot", null, 100, 0, 0);
+		depo.spawnVagons = true;
+		depo.trainPrices = new[] { 0, 50, 150, 300 };
+		depo.levelPrices = new[] { 0, 100, 200, 300 };
+		depo.levelTextures = new Texture2D[4];
+		for (int i = 0; i < 4; i++) {
+			depo.trainPrefabs.Add(EngineHost.Prefab(MakeTrain(i, true)));
+			depo.vagonPrefabs.Add(EngineHost.Prefab(MakeTrain(i, false)));
+			depo.levelTextures[i] = new Texture2D(4, 4) { name = "Map" + i };
+		}
+		Fill(depo);
+
+		var mm = Add<MainMenu>("MainMenu", ui);
+		mm.buyButton = Add<UIWidget>("MainMenu.buyButton", mm.transform);
+		mm.buyLabel = Add<UILabel>("MainMenu.buyLabel", mm.buyButton.transform);
+		mm.garageButtons = new UIButton[3];
+		mm.mapButtons = new UIButton[3];
+		Fill(mm).playButton.gameObject.AddComponent<PlayButton>();
+
+		var newMenu = Add<NewMainMenu>("NewMainMenu");
+		newMenu.buy = Obj("NewMainMenu.buy", newMenu.transform);
+		newMenu.buyText = Add<Text>("NewMainMenu.buyText", newMenu.buy.transform);
+		newMenu.trains = new GameObject[4];
+		newMenu.maps = new GameObject[4];
+		Fill(newMenu);
 	}
 }

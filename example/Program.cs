@@ -24,8 +24,10 @@ public static class Program {
 		return 0;
 	}
 
-	/// Resets the engine, opens the saved PlayerPrefs, registers the scenes and loads scene 0.
+	/// Resets the engine, opens the saved PlayerPrefs, registers the scenes and loads scene 0; the stats
+	/// server stand-in is started once, on a free loopback port.
 	public static void Start(string prefsFile) {
+		if (Scenes.statsServer == null) Scenes.statsServer = new StatsServer();
 		EngineHost.Reset();
 		PlayerPrefs.Open(prefsFile);
 		Scenes.Register();

@@ -15,6 +15,11 @@ public class SoundMusicBar : MonoBehaviour {
 		UserSettings.MusicChanged += HandleMusicChanged;
 		UserSettings.SoundChanged += HandleSoundChanged;
 	}
+
+	void OnDestroy() {
+		UserSettings.MusicChanged -= HandleMusicChanged;
+		UserSettings.SoundChanged -= HandleSoundChanged;
+	}
 	
 	void HandleMusicChanged ()
 	{

@@ -6,7 +6,7 @@ using System.Net.Sockets;
 
 public class StatUser : MonoBehaviour {
 
-	string serverURL = "http://stats.example:8010/";
+	public string serverURL = "http://stats.example:8010/";
 	WWWForm form;
 	int TimeSec;
 	float resTime;

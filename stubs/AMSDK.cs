@@ -7,8 +7,9 @@ namespace AMEvents.Ad {
 	public static class Interstitial {
 		public static event Action Impression;
 
-		// No ad is shown here; the impression is reported at once, as after a shown ad.
+		// No ad is shown here, only logged; the impression is reported at once, as after a shown ad.
 		public static void ShowInterstitial() {
+			Debug.Log("Ad: interstitial shown");
 			if (Impression != null) Impression();
 		}
 	}

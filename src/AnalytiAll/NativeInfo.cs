@@ -386,7 +386,7 @@ namespace AnalytiAll
                     if (eventGenerator == null) { eventGenerator = new AndroidJavaClass("com.ssd.analytics.EventGenerator"); }
                     eventGenerator.CallStatic("generateInAppPurchaseRefundedEvent", inappItemID);
                     if (DebugMode)
-                    { if (amLogger != null) { amLogger.Log("Call Native. inappPurchaseRefunded with: com.ssd.analytics.EventGenerator.inappPurchaseRefunded. inappItemID: " + inappItemID); } }
+                    { if (amLogger != null) { amLogger.Log("Call Native. inappPurchaseRefunded with: com.ssd.analytics.EventGenerator.generateInAppPurchaseRefundedEvent. inappItemID: " + inappItemID); } }
                 }
                 catch (Exception exc)
                 {

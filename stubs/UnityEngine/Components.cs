@@ -146,6 +146,7 @@ namespace UnityEngine {
 	public static class RenderSettings {
 		public static Material skybox;
 		public static float fogDensity = 0.01f, ambientIntensity = 1f;
+		internal static void Reset() { skybox = null; fogDensity = 0.01f; ambientIntensity = 1f; }
 	}
 
 	public enum FontStyle { Normal, Bold }

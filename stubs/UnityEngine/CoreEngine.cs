@@ -61,6 +61,7 @@ namespace UnityEngine {
 			Time.Reset();
 			Input.Reset();
 			Physics.Reset();
+			RenderSettings.Reset();
 			PlayerPrefs.DeleteAll();
 		}
 
@@ -378,7 +379,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum KeyCode { None, Return, Escape, Space, K, P, R, S, T, W }
+	public enum KeyCode { None, Return, Escape, Space, A, D, K, P, R, S, T, W }
 
 	public static class Input {
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
@@ -391,7 +392,10 @@ namespace UnityEngine {
 		public static bool GetMouseButton(int b) { return mouse[b]; }
 		public static bool GetMouseButtonDown(int b) { return mouseDown[b]; }
 		public static bool GetMouseButtonUp(int b) { return mouseUp[b]; }
-		public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0f; }
+		// Unset axes read the Input Manager's default keys: Horizontal A/D, Vertical S/W, Jump Space.
+		public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : name == "Horizontal" ? Keys(KeyCode.A, KeyCode.D)
+			: name == "Vertical" ? Keys(KeyCode.S, KeyCode.W) : name == "Jump" ? Keys(KeyCode.None, KeyCode.Space) : 0f; }
+		static float Keys(KeyCode minus, KeyCode plus) { return (GetKey(plus) ? 1f : 0f) - (GetKey(minus) ? 1f : 0f); }
 		public static bool GetButton(string name) { return GetAxis(name) != 0f; }
 
 		// Host side (not Unity API).
