@@ -79,9 +79,9 @@ public static partial class Scenes {
 			Fill(shower);
 		}
 
-		// The route: one line of points along +z, three stations on the right, the last one ending it.
+		// The route: one line of points along +z to the terminal track, three stations on the right, the last one ending the run.
 		var route = Add<Route>("Route");
-		for (int i = 0; i <= 50; i++) Obj("Point" + i, route.transform, 0, 0, 10 * i);
+		for (int i = 0; i <= 55; i++) Obj("Point" + i, route.transform, 0, 0, 10 * i);
 		route.GetPoints();
 		var stations = new List<Station>();
 		foreach (float z in new[] { 120f, 300f, 470f }) stations.Add(MakeStation(stations.Count, z, z == 470f));
@@ -107,11 +107,13 @@ public static partial class Scenes {
 
 		var cutScene = Add<StartCutScene>("StartCutScene");
 		cutScene.MainCam = Add<Camera>("Level Camera", null, 0, 5, -10).gameObject;
-		cutScene.MainCam.tag = "MainCamera";
 		cutScene.CamsCut = new GameObject[2];
 		Fill(cutScene);
 		foreach (GameObject c in cutScene.CamsCut) c.SetActive(false);
-		if (tutorial) Filled<Tutorial>("Tutorial", ui.transform);
+		if (tutorial) {
+			Filled<Tutorial>("Tutorial", ui.transform);
+			Add<UIWidget>("UITutorialDepoButton", ui.transform).gameObject.AddComponent<UITutorialDepoButton>();
+		}
 		RouteParts(route, stations, spawner);
 		LevelSounds(ui.transform, results.GetComponent<UICoinCounter>());
 		LevelEffects(ui.transform, results.GetComponent<UICoinCounter>(), endButtons);
@@ -201,6 +203,15 @@ public static partial class Scenes {
 		controls.pt = people;
 		controls.tc = controller;
 		controls.camInside = Add<Camera>("CamInside", go.transform, 0, 2, 9);
+		controls.camInside.tag = "MainCamera";
+		// In the cabin, inside the car's box: the doors button straight ahead of the driver's view (a tap at the
+		// screen's centre), the speed lever to its right (a drag at 1108, 360).
+		var doorsButton = Add<CameraButton>("CabinDoorsButton", go.transform, 0, 2, 9.4f);
+		doorsButton.controls = controls;
+		Box(doorsButton.gameObject, Vector3.one * 0.2f, false);
+		var lever = Add<SpeedLeveler>("CabinSpeedLever", go.transform, 0.3f, 2, 9.4f);
+		lever.controls = controls;
+		Box(lever.gameObject, Vector3.one * 0.15f, false);
 		controls.CamObjects = new GameObject[7];
 		controls.Lights = new GameObject[] { lights.lights[0].gameObject };
 		Fill(controls);
@@ -214,7 +225,7 @@ public static partial class Scenes {
 	static readonly Material[] clothes = { new Material(Shader.Find("Standard")) { name = "ClothesRed" },
 		new Material(Shader.Find("Standard")) { name = "ClothesBlue" }, new Material(Shader.Find("Standard")) { name = "ClothesGrey" } };
 
-	static AudioClip Clip(string name, float seconds) { return AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false); }
+	static AudioClip LevelClip(string name, float seconds) { return AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false); }
 
 	/// A trigger box across the track at z.
 	static T RouteGate<T>(string name, float z, float length = 1f) where T : Component {
@@ -243,8 +254,6 @@ public static partial class Scenes {
 	/// cameras, lights off); a train standing on the terminal track past Station2; the second lap starts
 	/// at Station0 with the buffer stop at the route's end and the terminal track clear.
 	static void RouteParts(Route route, List<Station> stations, TrainSpawner first) {
-		for (int i = 51; i <= 55; i++) Obj("Point" + i, route.transform, 0, 0, 10 * i);
-		route.GetPoints();
 		RouteSpeedArea("SlowZone", 170, TrainSpeedControlManager.SpeedLimit.slow, TrainSpeedControlManager.SpeedLimit.fast);
 		RouteSpeedArea("FastZone", 350, TrainSpeedControlManager.SpeedLimit.fast, TrainSpeedControlManager.SpeedLimit.slow);
 
@@ -270,7 +279,7 @@ public static partial class Scenes {
 		announcement.AutoPlay = false;
 		var voice = announcement.GetComponent<AudioSource>();
 		voice.playOnAwake = false;
-		voice.clip = Clip("terminal", 2f);
+		voice.clip = LevelClip("terminal", 2f);
 		var terminal = RouteTrigger<TTrigger3st>("TerminalTrigger", 420, announcement, "Play");
 		terminal.criteria = first;
 		first.active = true;
@@ -308,7 +317,7 @@ public static partial class Scenes {
 		var horn = Add<Horn>("Horn", ui);
 		horn.hornSource = Add<AudioSource>("HornSource", horn.transform);
 		horn.hornSource.playOnAwake = false;
-		horn.hornSource.clip = Clip("horn_loop", 5f);
+		horn.hornSource.clip = LevelClip("horn_loop", 5f);
 		Fill(horn);
 		var hints = Add<SoundManager>("SoundManager");
 		hints.gameObject.AddComponent<AudioSource>().playOnAwake = false;
@@ -327,7 +336,7 @@ public static partial class Scenes {
 		ambience.DelayedStart = 1f;
 		ambience.CustomLoop = true;
 		ambience.LoopInterval = 4f;
-		ambience.LoopSounds = new[] { Clip("drip", 0.5f), Clip("wind", 2f), Clip("rumble", 3f) };
+		ambience.LoopSounds = new[] { LevelClip("drip", 0.5f), LevelClip("wind", 2f), LevelClip("rumble", 3f) };
 	}
 
 	static void LevelEffects(Transform ui, UICoinCounter counter, EndGameNextButton endButtons) {
@@ -345,14 +354,18 @@ public static partial class Scenes {
 		arrow.speed = 8f;
 		ui.GetComponentInChildren<SignsVizualizer>().label.gameObject.AddComponent<UIFade>();
 		counter.goldCount.gameObject.AddComponent<UICoinsLabelColorer>().animStats = true;
-		counter.winLabel.text = "Route done";
+		counter.winLabel.text = "Results";
 		counter.gameOver.text = "Game over: too many fines";
 		counter.winLabel.enabled = counter.gameOver.enabled = false;
 		var coins = Add<Text>("Coins", endButtons.CanvasCustom.transform);
 		coins.gameObject.AddComponent<NewUICoins>();
 		coins.gameObject.AddComponent<UICanvasColorer>();
-		foreach (NGameMenuStateShower shower in ui.GetComponentsInChildren<NGameMenuStateShower>())
+		var titles = new Dictionary<NGameMenu.NGameMenuState, string> { { NGameMenu.NGameMenuState.Pause, "Paused" },
+			{ NGameMenu.NGameMenuState.Win, "Level complete" }, { NGameMenu.NGameMenuState.Loss, "Crash! Level lost" } };
+		foreach (NGameMenuStateShower shower in ui.GetComponentsInChildren<NGameMenuStateShower>()) {
+			Add<UILabel>(shower.showOnlyOn + "Title", shower.objects[0].transform).text = titles[shower.showOnlyOn];
 			if (shower.showOnlyOn == NGameMenu.NGameMenuState.Pause) Add<UILabel>("PauseCoins", shower.objects[0].transform).gameObject.AddComponent<UICoins>();
+		}
 		Add<SimpleFpsCounter>("SimpleFpsCounter");
 	}
 

@@ -25,9 +25,10 @@ public static class Program {
 	}
 
 	/// Resets the engine, opens the saved PlayerPrefs, registers the scenes and loads scene 0; the stats
-	/// server stand-in is started once, on a free loopback port.
+	/// server stand-in is started once, on a free loopback port. HAS_BANNER=1 makes a build with a banner.
 	public static void Start(string prefsFile) {
 		if (Scenes.statsServer == null) Scenes.statsServer = new StatsServer();
+		if (Environment.GetEnvironmentVariable("HAS_BANNER") == "1") AMConfigsParser.AMBuildParamsInside.hasBanner = true;
 		EngineHost.Reset();
 		PlayerPrefs.Open(prefsFile);
 		Scenes.Register();

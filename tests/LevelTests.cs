@@ -24,6 +24,7 @@ public class LevelTests : GameTest {
 	public void SpeedZonesFinesAndTooManyFinesEndTheGame() {
 		StartLevel();
 		Run("set GameController.maxTickets 2");
+		Game.passangersTransferedToWin[0] = 100; // a second batch of passengers at Station0 could win first
 		DriveToNextStation(9);
 		Assert.InRange(Speed.speedRecomendation, 0f, 2f);
 		Run("TrainUserControls.SwitchDoors", "wait 3", "TrainUserControls.SwitchDoors", "wait 2");
@@ -210,7 +211,7 @@ public class LevelTests : GameTest {
 	public void RouteTriggersRespawnOnTheSecondLapAndTheBufferStopEndsIt() {
 		StartLevel();
 		Run("set GameController.maxTickets 20");
-		Game.passangersTransferedToWin[0] = 100;
+		Game.passangersTransferedToWin[0] = 100; // the last station's passengers walk after the respawned train
 		var announcement = Find<AudioSource>("TerminalAnnouncement");
 		DriveToNextStation(9);
 		DriveToNextStation(14);
@@ -256,8 +257,9 @@ public class LevelTests : GameTest {
 		StartGame();
 		Run("MainMenu.PlayButton", "wait 12");
 		Assert.Equal("game", Application.loadedLevelName);
-		Run("Tutorial.EndTutorial", "wait 1");
+		Run("wait 3", "Tutorial.EndTutorial", "wait 1");
 		Assert.Equal("game", Application.loadedLevelName);
+		Assert.InRange(Time.timeSinceLevelLoad, 0f, 2f);
 		Assert.False(Tutorial.isFirstTime);
 		Run("GameController.GoToDepo", "wait 1");
 		Assert.Equal("menu", Application.loadedLevelName);

@@ -157,8 +157,6 @@ public class MenuTests : GameTest {
 		Run("MainMenu.PlayButton", "wait 12");
 		Assert.Equal("game", Application.loadedLevelName);
 		Assert.NotNull(Find<Tutorial>());
-		// The tutorial's depot button, placed in its UI here until LevelScene's tutorial branch holds it.
-		Scenes.Add<UITutorialDepoButton>("UITutorialDepoButton", Find<UIRoot>().transform);
 		Run("UITutorialDepoButton.Click", "wait 0.1");
 		var menu = Find<MainMenu>();
 		Assert.Equal(MainMenu.MenuMode.Garage, menu.mode);

@@ -47,6 +47,15 @@ public class PlayTests : GameTest {
 		Assert.True(Train.player.transform.position.z > start + 40);
 		Assert.Equal(Train.player.trainController.speed, GameController.Instance.trains[1].GetComponent<TrainController>().speed);
 		Assert.Contains("UISpeedometer.label: " + Mathf.RoundToInt(Train.player.trainController.speed * 3.6f), Program.Show());
+
+		// Dragging the cabin's lever up sets it to full.
+		Lever(0f);
+		Input.SetMouse(0, true, new Vector3(1108, 360, 0));
+		EngineHost.Step(0.02f);
+		Input.SetMouse(0, true, new Vector3(1108, 396, 0));
+		EngineHost.Step(0.02f);
+		Input.SetMouse(0, false, new Vector3(1108, 396, 0));
+		Assert.Equal(1f, Train.player.trainUserController.vertical);
 	}
 
 	[Fact]
@@ -55,7 +64,7 @@ public class PlayTests : GameTest {
 		DriveToNextStation(9);
 		Station station = Train.player.currentStation;
 		Assert.Equal("Station0", station.name);
-		Run("TrainUserControls.SwitchDoors", "wait 2");
+		Run("tap 640 360", "wait 2");
 		Assert.True(DoorsController.Instance.isRightDoorsOpen());
 		Assert.False(DoorsController.Instance.isLeftDoorsOpen());
 		Assert.True(station.stationCamera.gameObject.activeSelf);
