@@ -97,6 +97,7 @@ public static partial class Scenes {
 		foreach (UITweener tween in new UITweener[] { menu.handle, menu.BackTween, menu.Girl, menu.LogoGame, menu.HelpTween, menu.YourProfile })
 			tween.enabled = false;
 		foreach (TweenScale scale in menu.trainScale) scale.enabled = false;
+		menu.CanvasSelectTrains.AddComponent<SwipeMenu>();
 		stats.Canvas = ui;
 		stats.Menu = menu.TrainsUI;
 
