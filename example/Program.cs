@@ -17,7 +17,7 @@ public static class Program {
 	public static int Main(string[] args) {
 		Start(args.Length > 0 ? args[0] : "playerprefs.txt");
 		string line;
-		while ((line = Console.ReadLine()) != null) {
+		while (!Application.quitRequested && (line = Console.ReadLine()) != null) {
 			string output = Run(line);
 			if (output.Length > 0) Console.WriteLine(output);
 		}

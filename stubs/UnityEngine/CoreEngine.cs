@@ -122,10 +122,6 @@ namespace UnityEngine {
 		}
 		static MethodInfo Find(MonoBehaviour mb, string name) { return MonoBehaviour.Find(mb.GetType(), name); }
 
-		public static void SendToAll(string message, object arg) {
-			foreach (MonoBehaviour mb in Live()) mb.Call(message, arg);
-		}
-
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static void ComponentAdded(Component c) {
 			if (building > 0) { pending.Add(c); return; }
@@ -290,9 +286,8 @@ namespace UnityEngine {
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		object waiting;
 		float waitUntil;
-		internal IEnumerator Routine;
 
-		Coroutine(MonoBehaviour owner, IEnumerator routine, string name) { this.owner = owner; Routine = routine; methodName = name; stack.Push(routine); }
+		Coroutine(MonoBehaviour owner, IEnumerator routine, string name) { this.owner = owner; methodName = name; stack.Push(routine); }
 		internal static Coroutine Begin(MonoBehaviour owner, IEnumerator routine, string name) {
 			var co = new Coroutine(owner, routine, name);
 			if (routine == null) { co.done = true; return co; }
@@ -346,6 +341,7 @@ namespace UnityEngine {
 		public static bool isLoadingLevel { get; internal set; }
 		public static int loadedLevel { get { return EngineHost.currentLevel; } }
 		public static string loadedLevelName { get { return EngineHost.SceneName(EngineHost.currentLevel); } }
+		/// Host side: set by Quit, for the host to end the program.
 		public static bool quitRequested;
 		public static void Quit() { quitRequested = true; }
 		public static void LoadLevel(int index) { EngineHost.pendingLevel = index; }
@@ -384,7 +380,6 @@ namespace UnityEngine {
 	public static class Input {
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		static readonly bool[] mouse = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static Vector3 mousePosition;
 		public static bool GetKey(KeyCode k) { return held.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
@@ -393,7 +388,7 @@ namespace UnityEngine {
 		public static bool GetMouseButtonDown(int b) { return mouseDown[b]; }
 		public static bool GetMouseButtonUp(int b) { return mouseUp[b]; }
 		// Unset axes read the Input Manager's default keys: Horizontal A/D, Vertical S/W, Jump Space.
-		public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : name == "Horizontal" ? Keys(KeyCode.A, KeyCode.D)
+		public static float GetAxis(string name) { return name == "Horizontal" ? Keys(KeyCode.A, KeyCode.D)
 			: name == "Vertical" ? Keys(KeyCode.S, KeyCode.W) : name == "Jump" ? Keys(KeyCode.None, KeyCode.Space) : 0f; }
 		static float Keys(KeyCode minus, KeyCode plus) { return (GetKey(plus) ? 1f : 0f) - (GetKey(minus) ? 1f : 0f); }
 		public static bool GetButton(string name) { return GetAxis(name) != 0f; }
@@ -406,9 +401,8 @@ namespace UnityEngine {
 			if (!pressed && mouse[b]) mouseUp[b] = true;
 			mouse[b] = pressed;
 		}
-		public static void SetAxis(string name, float value) { axes[name] = value; }
 		internal static void EndFrame() { down.Clear(); up.Clear(); Array.Clear(mouseDown); Array.Clear(mouseUp); }
-		internal static void Reset() { held.Clear(); EndFrame(); Array.Clear(mouse); axes.Clear(); mousePosition = Vector3.zero; }
+		internal static void Reset() { held.Clear(); EndFrame(); Array.Clear(mouse); mousePosition = Vector3.zero; }
 	}
 
 	public static class PlayerPrefs {
@@ -433,7 +427,6 @@ namespace UnityEngine {
 		public static void SetInt(string key, int value) { values[key] = value.ToString(); }
 		public static void SetFloat(string key, float value) { values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { values[key] = value; }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void Save() {
 			if (FilePath != null) File.WriteAllLines(FilePath, values.Select(p => p.Key + "\t" + p.Value.Replace("\n", "\\n")));

@@ -49,7 +49,7 @@ namespace UnityEngine {
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
 	public class Rigidbody : Component {
-		public Vector3 velocity, angularVelocity;
+		public Vector3 velocity;
 		public float mass = 1f;
 		public bool isKinematic, useGravity = true;
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
@@ -58,7 +58,6 @@ namespace UnityEngine {
 			bool massless = mode == ForceMode.Acceleration || mode == ForceMode.VelocityChange;
 			velocity += force * (impulse ? 1f : Time.fixedDeltaTime) / (massless ? 1f : mass);
 		}
-		public void AddTorque(Vector3 torque) { angularVelocity += torque * Time.fixedDeltaTime / mass; }
 		public void MovePosition(Vector3 position) { transform.position = position; }
 	}
 
