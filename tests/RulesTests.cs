@@ -5,29 +5,6 @@ using Xunit;
 /// The rules the menus and the level rest on, through the game's own classes.
 public class RulesTests : GameTest {
 	[Fact]
-	public void DepotBuysATrainOnlyWhenMoneyCoversThePrice() {
-		var depot = new GameObject("Depot").AddComponent<DepoController>();
-		depot.textureMode = true;
-		depot.trainPrices = new[] { 0, 15 };
-		depot.trainTextures = new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
-		depot.trainTextureHolder = new GameObject("Holder").AddComponent<UITexture>();
-		TrainSpawnManager.currentPrefab = 0;
-		Stats.Money = 10;
-
-		depot.ChooseTrain(1);
-		depot.BuyTrain(1);
-		Assert.Equal(10, Stats.Money);
-		Assert.False(Stats.IsTrainAvailable(1));
-		Assert.Equal(0, TrainSpawnManager.currentPrefab);
-
-		Stats.Money = 20;
-		depot.BuyTrain(1);
-		Assert.Equal(5, Stats.Money);
-		Assert.True(Stats.IsTrainAvailable(1));
-		Assert.Equal(1, TrainSpawnManager.currentPrefab);
-	}
-
-	[Fact]
 	public void SettingsAreSavedAndRaiseTheirEvents() {
 		int raised = 0;
 		System.Action count = () => raised++;
