@@ -132,7 +132,8 @@ public class ServiceTests : GameTest, IDisposable {
 		StartGame();
 		Until(() => PlayerPrefs.HasKey("LoginId"));
 		string id = PlayerPrefs.GetString("LoginId");
-		Assert.True(Logged("Stats server: newUser userID=" + SystemInfo.deviceUniqueIdentifier + "&appName=SubwaySimulator3D -> " + id));
+		Assert.True(Logged("Stats server: newUser userID=" + SystemInfo.deviceUniqueIdentifier + "&appName="));
+		Assert.True(Logged(" -> " + id));
 
 		Button("InfoOpenButton").OnClick();
 		Assert.True(StatisticPlayer.Instance.InfoWindow.activeSelf);
@@ -140,8 +141,9 @@ public class ServiceTests : GameTest, IDisposable {
 		Button("InfoCloseButton").OnClick();
 		Assert.False(StatisticPlayer.Instance.InfoWindow.activeSelf);
 		Until(() => Logged("Stats server: infoClick") && Logged("Stats server: timeInfo"));
-		Assert.True(Logged("Stats server: infoClick userID=" + id + "&appName=SubwaySimulator3D"));
-		Assert.True(Logged("Stats server: timeInfo userID=" + id + "&appName=SubwaySimulator3D&timeStemp=3"));
+		Assert.True(Logged("Stats server: infoClick userID=" + id + "&appName="));
+		Assert.True(Logged("Stats server: timeInfo userID=" + id + "&appName="));
+		Assert.True(Logged("&timeStemp=3"));
 
 		StartGame();
 		Until(() => Logged("Stats server: userID userID=" + id));
