@@ -1,59 +1,22 @@
 // Stands in for NGUI's tweens (UITweener, TweenAlpha, TweenColor, TweenPosition, TweenRotation, TweenScale,
 // TweenTransform): each moves its target from `from` to `to` over `duration` seconds, forward or in reverse.
-using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour {
-	public enum Style { Once, Loop, PingPong }
-
-	public Style style = Style.Once;
-	public float delay = 0f;
 	public float duration = 1f;
-	public bool ignoreTimeScale = true;
-	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	float mFactor; // 0 at `from`, 1 at `to`
 	float mDirection = 1f;
-	bool mStarted;
-	float mWait;
 
-	float amountPerDelta {
-		get { return (duration > 0f ? 1f / duration : 1000f) * mDirection; }
-	}
-
-	// Advances by the frame's time (unscaled when ignoreTimeScale) after the delay. Once stops at the end,
-	// disables itself and runs onFinished; Loop starts over; PingPong turns back.
+	// Advances by the frame's unscaled time, as NGUI's tweens ignore Time.timeScale by default; at the end it
+	// stops and disables itself.
 	protected void Update() {
-		float delta = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
-		if (!mStarted) {
-			mStarted = true;
-			mWait = delay;
-		}
-		if (mWait > 0f) {
-			mWait -= delta;
-			return;
-		}
-		mFactor += amountPerDelta * delta;
-		if (style == Style.Loop) {
-			if (mFactor > 1f || mFactor < 0f) mFactor -= Mathf.Floor(mFactor);
-		} else if (style == Style.PingPong) {
-			if (mFactor > 1f) {
-				mFactor = 2f - mFactor;
-				mDirection = -mDirection;
-			} else if (mFactor < 0f) {
-				mFactor = -mFactor;
-				mDirection = -mDirection;
-			}
+		mFactor += (duration > 0f ? 1f / duration : 1000f) * mDirection * RealTime.deltaTime;
+		if (mFactor > 1f || mFactor < 0f) {
 			mFactor = Mathf.Clamp01(mFactor);
-		}
-		if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f)) {
-			mFactor = Mathf.Clamp01(mFactor);
-			OnUpdate(mFactor);
 			enabled = false;
-			EventDelegate.Execute(onFinished);
-		} else {
-			OnUpdate(mFactor);
 		}
+		OnUpdate(mFactor);
 	}
 
 	public void PlayForward() {
@@ -66,16 +29,12 @@ public abstract class UITweener : MonoBehaviour {
 
 	public void Play(bool forward) {
 		mDirection = forward ? 1f : -1f;
-		if (!enabled) {
-			enabled = true;
-			mStarted = false;
-		}
+		enabled = true;
 		Update();
 	}
 
 	// Back to the start of the current direction: `from` when playing forward, `to` in reverse.
 	public void ResetToBeginning() {
-		mStarted = false;
 		mFactor = mDirection < 0f ? 1f : 0f;
 		OnUpdate(mFactor);
 	}

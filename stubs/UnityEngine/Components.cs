@@ -6,12 +6,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public sealed class AudioClip : Object {
-		public int samples { get; private set; }
-		public int channels { get; private set; }
-		public int frequency { get; private set; }
-		public float length { get { return (float)samples / frequency; } }
+		public float length { get; private set; }
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) {
-			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+			return new AudioClip { name = name, length = (float)lengthSamples / frequency };
 		}
 	}
 
@@ -47,20 +44,16 @@ namespace UnityEngine {
 
 	// A device stand-in: Start hands back a silent clip of the asked length and rate.
 	public static class Microphone {
-		static readonly HashSet<string> recording = new HashSet<string>();
 		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) {
-			recording.Add(deviceName);
 			return AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
 		}
-		public static void End(string deviceName) { recording.Remove(deviceName); }
+		public static void End(string deviceName) { }
 	}
 
-	// Holds the parameters the game sets; there are no animation clips to drive.
+	// There are no animation clips to drive: the parameters the game sets go nowhere.
 	public class Animator : Behaviour {
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-		readonly HashSet<string> triggers = new HashSet<string>();
-		public void SetFloat(string name, float value) { floats[name] = value; }
-		public void SetTrigger(string name) { triggers.Add(name); }
+		public void SetFloat(string name, float value) { }
+		public void SetTrigger(string name) { }
 	}
 
 	public class Camera : Behaviour {
@@ -90,16 +83,15 @@ namespace UnityEngine {
 
 	public class Material : Object {
 		public Shader shader;
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) {
 			name = source.name; shader = source.shader;
-			floats = new Dictionary<string, float>(source.floats);
 			textures = new Dictionary<string, Texture>(source.textures);
 		}
-		public void SetFloat(string name, float value) { floats[name] = value; }
+		// Shader values other than textures draw nothing here.
+		public void SetFloat(string name, float value) { }
 		public void SetTexture(string name, Texture value) { textures[name] = value; }
 		public Texture GetTexture(string name) { return textures.TryGetValue(name, out Texture t) ? t : null; }
 	}
@@ -117,12 +109,9 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Texture : Object {
-		public int width { get; protected set; }
-		public int height { get; protected set; }
-	}
+	public class Texture : Object { }
 	public class Texture2D : Texture {
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public sealed class Sprite : Object {

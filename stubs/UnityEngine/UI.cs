@@ -1,30 +1,13 @@
 // Stand-in for Unity's uGUI (UnityEngine.UI: Image, Text, Slider, InputField, ScrollRect, Scrollbar,
-// AspectRatioFitter), its events (UnityEngine.Events) and event system types (UnityEngine.EventSystems:
-// PointerEventData and the pointer handlers). Components holding what the game sets and reads; nothing is drawn.
-using System.Collections.Generic;
-using UnityEngine.Events;
+// AspectRatioFitter) and event system types (UnityEngine.EventSystems: PointerEventData and the pointer
+// handlers). Components holding what the game sets and reads; nothing is drawn.
 using UnityEngine.EventSystems;
-
-namespace UnityEngine.Events {
-	public delegate void UnityAction<T0>(T0 arg0);
-
-	public class UnityEvent<T0> {
-		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
-		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-		public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in calls.ToArray()) call(arg0); }
-	}
-}
 
 namespace UnityEngine.EventSystems {
 	public class UIBehaviour : MonoBehaviour { }
-	public class EventSystem : UIBehaviour { }
 
-	public class BaseEventData {
-		public BaseEventData(EventSystem eventSystem) { }
-	}
-	public class PointerEventData : BaseEventData {
+	public class PointerEventData {
 		public Vector2 position;
-		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 	}
 
 	public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
@@ -49,20 +32,12 @@ namespace UnityEngine.UI {
 
 	public class Selectable : UIBehaviour { }
 
-	// Setting value clamps it and, when it changes, runs onValueChanged as the scene wires it.
+	// Setting value clamps it to the slider's default range, 0 to 1.
 	public class Slider : Selectable {
-		public class SliderEvent : UnityEvent<float> { }
-		public float minValue, maxValue = 1f;
 		[SerializeField] float m_Value;
-		public SliderEvent onValueChanged = new SliderEvent();
 		public float value {
 			get { return m_Value; }
-			set {
-				float v = Mathf.Clamp(value, minValue, maxValue);
-				if (v == m_Value) return;
-				m_Value = v;
-				onValueChanged.Invoke(v);
-			}
+			set { m_Value = Mathf.Clamp01(value); }
 		}
 	}
 
