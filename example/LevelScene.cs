@@ -47,7 +47,9 @@ public static partial class Scenes {
 		speedControl.overSpeedFirstTimeDelay = 3f;
 		speedControl.overSpeedDelay = 5f;
 		speedControl.recomendationSpeed = 10f;
-		Filled<UISpeedometer>("UISpeedometer", ui.transform);
+		// The warning lights flash full on and fade over a second.
+		var flash = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
+		Filled<UISpeedometer>("UISpeedometer", ui.transform).curve = flash;
 		Filled<SignsVizualizer>("SignsVizualizer", ui.transform);
 		Filled<UITweenHelper>("UITweenHelper", ui.transform);
 		Filled<HelpSpeedUI>("HelpSpeedUI", ui.transform);
@@ -56,7 +58,7 @@ public static partial class Scenes {
 		doorsButton.gameObject.AddComponent<TweenAlpha>().enabled = false;
 		Fill(doorsButton.gameObject.AddComponent<UIDoorsButton>());
 		Filled<UITickets>("UITickets", ui.transform);
-		Filled<UIPassangersCount>("UIPassangersCount", ui.transform);
+		Filled<UIPassangersCount>("UIPassangersCount", ui.transform).curve = flash;
 		var results = Add<UIWidget>("Results", ui.transform);
 		Fill(results.gameObject.AddComponent<UICoinCounter>()).Koef.AddComponent<UILabel>().gameObject.AddComponent<TweenAlpha>().enabled = false;
 		var endButtons = Add<EndGameNextButton>("EndGameNextButton", ui.transform);
@@ -92,11 +94,7 @@ public static partial class Scenes {
 
 		var manager = Add<TrainSpawnManager>("TrainSpawnManager");
 		manager.NumRouteLevel = map;
-		var spawner = Add<TrainSpawner>("TrainSpawner", null, 0, 0, 25);
-		spawner.spawnPoint = spawner.transform;
-		spawner.firstRoute = route;
-		spawner.firstPoint = route.points[4];
-		spawner.forward = true;
+		var spawner = MakeSpawner("TrainSpawner", route, 4);
 		for (int i = 0; i < 4; i++) {
 			manager.spawners.Add(spawner);
 			manager.mainPrefab.Add(EngineHost.Prefab(MakeTrain(i, true)));
@@ -284,11 +282,7 @@ public static partial class Scenes {
 		terminal.criteria = first;
 		first.active = true;
 
-		var again = Add<TrainSpawner>("TrainSpawnerLap2", null, 0, 0, 115);
-		again.spawnPoint = again.transform;
-		again.firstRoute = route;
-		again.firstPoint = route.points[13];
-		again.forward = true;
+		var again = MakeSpawner("TrainSpawnerLap2", route, 13);
 		again.initOnStation = stations[0];
 		again.triggers.AddRange(first.triggers);
 		first.triggers.Add(terminal);
@@ -297,6 +291,16 @@ public static partial class Scenes {
 		end.gameObject.SetActive(false);
 		again.gObjectsToActivate.Add(end.gameObject);
 		again.gObjectsToDeactivate.Add(RouteEventTrain(route).gameObject);
+	}
+
+	/// A spawner forward along the route, standing 15 m behind the point it starts the train toward.
+	static TrainSpawner MakeSpawner(string name, Route route, int firstPoint) {
+		var spawner = Add<TrainSpawner>(name, null, 0, 0, 10 * firstPoint - 15);
+		spawner.spawnPoint = spawner.transform;
+		spawner.firstRoute = route;
+		spawner.firstPoint = route.points[firstPoint];
+		spawner.forward = true;
+		return spawner;
 	}
 
 	static Train RouteEventTrain(Route route) {

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop, scenes, Instantiate/serializer, coroutines, Time, Input,
 // PlayerPrefs, Application, Screen, SystemInfo, Debug and Resources; plus EngineHost, the host's driver
-// (not Unity API): register scenes, load one, step frames, set input, point PlayerPrefs at a folder, reset.
+// (not Unity API): register scenes, load one, step frames, set input, point PlayerPrefs at a file, reset.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,6 +59,7 @@ namespace UnityEngine {
 			pendingLevel = currentLevel = -1;
 			fixedAccumulator = 0f;
 			Time.Reset();
+			Application.ResetLoads();
 			Input.Reset();
 			Physics.Reset();
 			RenderSettings.Reset();
@@ -117,10 +118,9 @@ namespace UnityEngine {
 		}
 		static void RunStart(MonoBehaviour mb) {
 			mb.started = true;
-			if (Find(mb, "Start") is MethodInfo mi && mi.ReturnType == typeof(IEnumerator)) Coroutine.Begin(mb, (IEnumerator)mb.Call("Start"), null);
+			if (MonoBehaviour.Find(mb.GetType(), "Start") is MethodInfo mi && mi.ReturnType == typeof(IEnumerator)) Coroutine.Begin(mb, (IEnumerator)mb.Call("Start"), null);
 			else mb.Call("Start");
 		}
-		static MethodInfo Find(MonoBehaviour mb, string name) { return MonoBehaviour.Find(mb.GetType(), name); }
 
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static void ComponentAdded(Component c) {
@@ -176,7 +176,7 @@ namespace UnityEngine {
 
 	static class Serializer {
 		internal static bool IsSerialized(FieldInfo f) {
-			return !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
+			return !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
 		}
 		internal static IEnumerable<FieldInfo> Fields(Type type) {
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
@@ -185,7 +185,7 @@ namespace UnityEngine {
 		}
 		static bool Fillable(Type t) {
 			return t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-				|| (t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null);
+				|| (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null);
 		}
 		/// A new component's serialized fields are never null, as Unity's serializer leaves them.
 		internal static void FillEmpty(object o) {
@@ -199,7 +199,7 @@ namespace UnityEngine {
 	}
 
 	static class Cloner {
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation) {
+		internal static Object Clone(Object original, Vector3 position, Quaternion rotation) {
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<object, object>();
 			GameObject copy = null;
@@ -208,14 +208,15 @@ namespace UnityEngine {
 				copy.name = src.name + "(Clone)";
 				foreach (var pair in map.ToArray())
 					if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
-				if (position.HasValue) { copy.transform.position = position.Value; copy.transform.rotation = rotation.Value; }
+				copy.transform.position = position;
+				copy.transform.rotation = rotation;
 			});
 			return (Object)map[original];
 		}
 		static Transform CopyTree(Transform t, Transform parent, Dictionary<object, object> map) {
 			GameObject go = t.gameObject;
 			var copy = new GameObject(go.name, t.GetType());
-			copy.tag = go.tag; copy.layer = go.layer; copy.activeSelfFlag = go.activeSelfFlag;
+			copy.tag = go.tag; copy.activeSelfFlag = go.activeSelfFlag;
 			map[go] = copy; map[t] = copy.transform;
 			Transform ct = copy.transform;
 			if (parent != null) { ct.SetParent(parent, false); }
@@ -258,7 +259,7 @@ namespace UnityEngine {
 				foreach (object e in (IList)v) l.Add(Copy(e, map, deep));
 				return l;
 			}
-			if (t.IsClass && !(v is string) && !(v is Delegate) && (t.IsSerializable || deep && t.Assembly == typeof(Object).Assembly) && t.GetConstructor(Type.EmptyTypes) != null) {
+			if (t.IsClass && !(v is string) && !(v is Delegate) && (t.IsDefined(typeof(SerializableAttribute), false) || deep && t.Assembly == typeof(Object).Assembly) && t.GetConstructor(Type.EmptyTypes) != null) {
 				object c = Activator.CreateInstance(t);
 				for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
 					foreach (FieldInfo f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -272,25 +273,23 @@ namespace UnityEngine {
 	public abstract class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public abstract class CustomYieldInstruction : IEnumerator {
+	public abstract class CustomYieldInstruction {
 		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public void Reset() { }
 	}
 
 	public sealed class Coroutine : YieldInstruction {
 		internal string methodName;
-		internal bool endOfFrame, done;
+		internal bool endOfFrame;
+		bool done;
 		readonly MonoBehaviour owner;
-		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		readonly IEnumerator routine;
 		object waiting;
 		float waitUntil;
 
-		Coroutine(MonoBehaviour owner, IEnumerator routine, string name) { this.owner = owner; methodName = name; stack.Push(routine); }
+		Coroutine(MonoBehaviour owner, IEnumerator routine, string name) { this.owner = owner; this.routine = routine; methodName = name; }
 		internal static Coroutine Begin(MonoBehaviour owner, IEnumerator routine, string name) {
 			var co = new Coroutine(owner, routine, name);
-			if (routine == null) { co.done = true; return co; }
+			if (routine == null) return co;
 			owner.coroutines.Add(co);
 			co.Advance();
 			return co;
@@ -299,25 +298,17 @@ namespace UnityEngine {
 		internal void Tick() {
 			if (done) return;
 			if (waiting is WaitForSeconds && Time.time < waitUntil) return;
-			if (waiting is Coroutine c && !c.done) return;
-			if (waiting is AsyncOperation op && !op.isDone) return;
 			if (waiting is CustomYieldInstruction cy && cy.keepWaiting) return;
 			Advance();
 		}
+		// Runs the routine to its next yield: null, WaitForSeconds, WaitForEndOfFrame or a CustomYieldInstruction.
 		void Advance() {
-			endOfFrame = false; waiting = null;
-			while (!done) {
-				IEnumerator top = stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); } catch (Exception e) { Debug.LogException(e); Stop(); return; }
-				if (!more) { stack.Pop(); if (stack.Count == 0) { Stop(); return; } continue; }
-				object y = top.Current;
-				if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { stack.Push(nested); continue; }
-				waiting = y;
-				if (y is WaitForSeconds w) waitUntil = Time.time + w.seconds;
-				endOfFrame = y is WaitForEndOfFrame;
-				return;
-			}
+			bool more;
+			try { more = routine.MoveNext(); } catch (Exception e) { Debug.LogException(e); Stop(); return; }
+			if (!more) { Stop(); return; }
+			waiting = routine.Current;
+			if (waiting is WaitForSeconds w) waitUntil = Time.time + w.seconds;
+			endOfFrame = waiting is WaitForEndOfFrame;
 		}
 	}
 
@@ -371,7 +362,6 @@ namespace UnityEngine {
 		internal static void Reset() {
 			time = deltaTime = unscaledDeltaTime = smoothDeltaTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
 			timeScale = 1f; fixedDeltaTime = 0.02f;
-			Application.ResetLoads();
 		}
 	}
 
@@ -407,10 +397,10 @@ namespace UnityEngine {
 
 	public static class PlayerPrefs {
 		static Dictionary<string, string> values = new Dictionary<string, string>();
-		/// Host side: where Save writes; the folder's saved values are loaded.
-		public static string FilePath;
+		static string file;
+		/// Host side: Save writes to this file, and the values saved there are loaded.
 		public static void Open(string path) {
-			FilePath = path;
+			file = path;
 			values = new Dictionary<string, string>();
 			if (File.Exists(path))
 				foreach (string line in File.ReadAllLines(path)) {
@@ -429,7 +419,7 @@ namespace UnityEngine {
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static void DeleteAll() { values.Clear(); }
 		public static void Save() {
-			if (FilePath != null) File.WriteAllLines(FilePath, values.Select(p => p.Key + "\t" + p.Value.Replace("\n", "\\n")));
+			if (file != null) File.WriteAllLines(file, values.Select(p => p.Key + "\t" + p.Value.Replace("\n", "\\n")));
 		}
 	}
 

@@ -31,11 +31,9 @@ namespace UnityEngine {
 			if (go) go.transform.root.gameObject.kept = true;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
 			return (T)Cloner.Clone(original, position, rotation);
 		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
 
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
@@ -55,7 +53,6 @@ namespace UnityEngine {
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfFlag = true, kept, isPrefab;
 		public string tag = "Untagged";
-		public int layer;
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
@@ -73,7 +70,6 @@ namespace UnityEngine {
 
 		public bool activeSelf { get { return activeSelfFlag; } }
 		public bool activeInHierarchy { get { return activeSelfFlag && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value) {
 			if (value == activeSelfFlag) return;
@@ -196,7 +192,7 @@ namespace UnityEngine {
 		public void StopAllCoroutines() { foreach (var c in coroutines.ToArray()) c.Stop(); }
 	}
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentT;
 		public Vector3 localPosition;
@@ -222,7 +218,6 @@ namespace UnityEngine {
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		public Transform Find(string n) {
 			Transform t = this;
 			foreach (string part in n.Split('/')) { t = t?.children.FirstOrDefault(c => c.name == part); }

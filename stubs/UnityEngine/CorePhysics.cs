@@ -46,17 +46,15 @@ namespace UnityEngine {
 		public Transform transform { get { return collider ? collider.transform : null; } }
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse }
 
 	public class Rigidbody : Component {
 		public Vector3 velocity;
-		public float mass = 1f;
-		public bool isKinematic, useGravity = true;
+		public bool isKinematic;
+		// A unit mass: a force adds over the physics step, an impulse at once.
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode) {
-			bool impulse = mode == ForceMode.Impulse || mode == ForceMode.VelocityChange;
-			bool massless = mode == ForceMode.Acceleration || mode == ForceMode.VelocityChange;
-			velocity += force * (impulse ? 1f : Time.fixedDeltaTime) / (massless ? 1f : mass);
+			velocity += force * (mode == ForceMode.Impulse ? 1f : Time.fixedDeltaTime);
 		}
 		public void MovePosition(Vector3 position) { transform.position = position; }
 	}
