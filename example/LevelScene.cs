@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,8 +19,7 @@ public static partial class Scenes {
 
 	static void Level(int map, bool tutorial) {
 		Skills();
-		var sounds = Sounds();
-		sounds.clips = sounds.clips.Append(AudioClip.Create("horn", 22050, 1, 44100, false)).ToArray();
+		Sounds();
 		Filled<DoorsSound>("DoorsSound");
 		var warnings = Filled<WarningManager>("WarningManager");
 		warnings.defaultLifeTime = 5f;
@@ -223,8 +221,6 @@ public static partial class Scenes {
 	static readonly Material[] clothes = { new Material(Shader.Find("Standard")) { name = "ClothesRed" },
 		new Material(Shader.Find("Standard")) { name = "ClothesBlue" }, new Material(Shader.Find("Standard")) { name = "ClothesGrey" } };
 
-	static AudioClip LevelClip(string name, float seconds) { return AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false); }
-
 	/// A trigger box across the track at z.
 	static T RouteGate<T>(string name, float z, float length = 1f) where T : Component {
 		var c = Add<T>(name, null, 0, 0, z);
@@ -277,7 +273,7 @@ public static partial class Scenes {
 		announcement.AutoPlay = false;
 		var voice = announcement.GetComponent<AudioSource>();
 		voice.playOnAwake = false;
-		voice.clip = LevelClip("terminal", 2f);
+		voice.clip = Clip("terminal", 2f);
 		var terminal = RouteTrigger<TTrigger3st>("TerminalTrigger", 420, announcement, "Play");
 		terminal.criteria = first;
 		first.active = true;
@@ -321,7 +317,7 @@ public static partial class Scenes {
 		var horn = Add<Horn>("Horn", ui);
 		horn.hornSource = Add<AudioSource>("HornSource", horn.transform);
 		horn.hornSource.playOnAwake = false;
-		horn.hornSource.clip = LevelClip("horn_loop", 5f);
+		horn.hornSource.clip = Clip("horn_loop", 5f);
 		Fill(horn);
 		var hints = Add<SoundManager>("SoundManager");
 		hints.gameObject.AddComponent<AudioSource>().playOnAwake = false;
@@ -340,7 +336,7 @@ public static partial class Scenes {
 		ambience.DelayedStart = 1f;
 		ambience.CustomLoop = true;
 		ambience.LoopInterval = 4f;
-		ambience.LoopSounds = new[] { LevelClip("drip", 0.5f), LevelClip("wind", 2f), LevelClip("rumble", 3f) };
+		ambience.LoopSounds = new[] { Clip("drip", 0.5f), Clip("wind", 2f), Clip("rumble", 3f) };
 	}
 
 	static void LevelEffects(Transform ui, UICoinCounter counter, EndGameNextButton endButtons) {

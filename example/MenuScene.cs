@@ -11,10 +11,10 @@ public static partial class Scenes {
 
 	static void Menu() {
 		Skills();
-		Add<MusicPlayer>("MusicPlayer").GetComponent<AudioSource>().clip = AudioClip.Create("music", 441000, 1, 44100, false);
+		Add<MusicPlayer>("MusicPlayer").GetComponent<AudioSource>().clip = Clip("music", 10f);
 		Sounds();
 		var menuMusic = Add<MenuMusic>("MenuMusic");
-		Add<AudioSource>("ambience", menuMusic.transform).clip = AudioClip.Create("ambience", 441000, 1, 44100, false);
+		Add<AudioSource>("ambience", menuMusic.transform).clip = Clip("ambience", 10f);
 
 		var cam = Add<Camera>("Main Camera", null, 0, 2, -10);
 		cam.tag = "MainCamera";

@@ -14,7 +14,7 @@ public static partial class Scenes {
 	// Assets shared by every scene, as one Unity project's assets are.
 	public static readonly Material[] trainMaterials = new Material[4];
 	public static readonly Texture[] skins = new Texture[16];
-	static readonly string[] clipNames = { "click", "train_pneumo", "trainArrive", "trainOut" };
+	static readonly string[] clipNames = { "click", "train_pneumo", "trainArrive", "trainOut", "horn" };
 
 	static Scenes() {
 		for (int i = 0; i < 4; i++) trainMaterials[i] = new Material(Shader.Find("Standard")) { name = "Train" + i };
@@ -60,7 +60,7 @@ public static partial class Scenes {
 
 	static object Make(Type t, string name, Transform parent) {
 		if (t == typeof(Texture)) return new Texture2D(4, 4) { name = name };
-		if (t == typeof(AudioClip)) return AudioClip.Create(name, 44100, 1, 44100, false);
+		if (t == typeof(AudioClip)) return Clip(name, 1f);
 		var go = Obj(name, parent);
 		if (t == typeof(GameObject)) return go;
 		Component c = go.AddComponent(t == typeof(UITweener) ? typeof(TweenAlpha) : t);
@@ -91,15 +91,14 @@ public static partial class Scenes {
 
 	static T Filled<T>(string name, Transform parent = null) where T : Component { return Fill(Add<T>(name, parent)); }
 
-	static UtilSkill Skills() {
-		var skill = Add<UtilSkill>("UtilSkill");
-		skill.Check();
-		return skill;
+	// UtilSkill with its levels filled, as its CheckInterval context menu fills them in the editor.
+	static void Skills() {
+		Add<UtilSkill>("UtilSkill").Check();
 	}
 
-	static SoundPlayer Sounds() {
-		var player = Add<SoundPlayer>("SoundPlayer");
-		player.clips = Array.ConvertAll(clipNames, n => AudioClip.Create(n, 22050, 1, 44100, false));
-		return player;
+	static AudioClip Clip(string name, float seconds) { return AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false); }
+
+	static void Sounds() {
+		Add<SoundPlayer>("SoundPlayer").clips = Array.ConvertAll(clipNames, n => Clip(n, 0.5f));
 	}
 }
