@@ -22,11 +22,13 @@ public class NGameMenu : MonoBehaviour {
 	}
 
 	public void OnPauseButton_Click () {
+		if (State != NGameMenuState.Normal) return;
 		State = NGameMenuState.Pause;
 		Time.timeScale = 0f;
 	}
 
 	public void OnResumeButton_Click () {
+		if (State != NGameMenuState.Pause) return;
 		State = NGameMenuState.Normal;
 		Time.timeScale = 1f;
 	}

@@ -83,7 +83,6 @@ public class UICoinCounter : MonoBehaviour {
 					curLevel = curLevel - 1;
 				}
 				targetNext.text = string.Empty + UtilSkill.Instance.lvlCur [curLevel];
-				curLevel = curLevel + 1;
 				LevelMain.text = string.Empty + (curLevel + 1);
 				AnimationKoef (Color.red, "-2");
 			}

@@ -106,4 +106,18 @@ public class PlayTests : GameTest {
 		Assert.True(level > 0 && UtilSkill.Instance.lvlCur[level - 1] <= Stats.Money && Stats.Money < UtilSkill.Instance.lvlCur[level]);
 		Assert.Contains("UICoinCounter.goldCount: " + Stats.Money, Program.Show());
 	}
+
+	[Fact]
+	public void ResultsAfterAFineShowTheSavedLevel() {
+		PlayerPrefs.SetInt("lvlP", 3);
+		PlayerPrefs.Save();
+		StartLevel();
+		Stats.Money = 86;
+		GameController.Instance.passangersTransfered = 1;
+		GameController.Instance.tickets = 1;
+		Run("NGameMenu.OnWon", "wait 3");
+		Assert.Equal(86, Stats.Money);
+		Assert.Equal(3, PlayerPrefs.GetInt("lvlP"));
+		Assert.Contains("UICoinCounter.LevelMain: 4", Program.Show());
+	}
 }

@@ -73,6 +73,12 @@ public class RulesTests : GameTest {
 		Assert.Equal(1f, Time.timeScale);
 		menu.OnLost();
 		Assert.Equal(NGameMenu.NGameMenuState.Loss, menu.State);
+
+		// An ended game neither pauses nor resumes.
+		menu.OnPauseButton_Click();
+		Assert.Equal(1f, Time.timeScale);
+		menu.OnResumeButton_Click();
+		Assert.Equal(NGameMenu.NGameMenuState.Loss, menu.State);
 	}
 
 	[Fact]
