@@ -50,8 +50,17 @@ public static partial class Scenes {
 		Filled<UISpeedometer>("UISpeedometer", ui.transform).curve = flash;
 		Filled<SignsVizualizer>("SignsVizualizer", ui.transform);
 		Filled<UITweenHelper>("UITweenHelper", ui.transform);
-		Filled<HelpSpeedUI>("HelpSpeedUI", ui.transform);
-		Filled<UISpeedLeveler>("UISpeedLeveler", ui.transform);
+		var leveler = Filled<UISpeedLeveler>("UISpeedLeveler", ui.transform);
+		var help = Add<HelpSpeedUI>("HelpSpeedUI", ui.transform);
+		help.RecommendSpeed = leveler.recomendedSlider;
+		Fill(help);
+		var speedSlider = Add<UITrainSpeedSlider>("UITrainSpeedSlider", ui.transform);
+		speedSlider.slider = help.CurrentSpeed;
+		speedSlider.controlSlider = leveler.slider;
+		speedSlider.green = Color.green;
+		speedSlider.red = Color.red;
+		speedSlider.pale = new Color(1f, 1f, 1f, 0.5f);
+		Fill(speedSlider);
 		var doorsButton = Add<UIWidget>("UIDoorsButton", ui.transform);
 		doorsButton.gameObject.AddComponent<TweenAlpha>().enabled = false;
 		Fill(doorsButton.gameObject.AddComponent<UIDoorsButton>());
@@ -61,7 +70,10 @@ public static partial class Scenes {
 		Fill(results.gameObject.AddComponent<UICoinCounter>()).Koef.AddComponent<UILabel>().gameObject.AddComponent<TweenAlpha>().enabled = false;
 		var endButtons = Add<EndGameNextButton>("EndGameNextButton", ui.transform);
 		endButtons.slidersIm = new Image[2];
+		endButtons.LockedButton = Obj("EndGameNextButton.LockedButton", endButtons.transform);
+		endButtons.unlockNext = Add<LocalizedUILabel>("EndGameNextButton.unlockNext", endButtons.LockedButton.transform);
 		Fill(endButtons);
+		endButtons.LockedButton.SetActive(false);
 		Filled<Timer>("Timer", ui.transform);
 		var stars = Add<StarsLevel>("StarsLevel", ui.transform);
 		stars.Star = new TweenAlpha[3];
@@ -79,16 +91,15 @@ public static partial class Scenes {
 			Fill(shower);
 		}
 
-		// The route: one line of points along +z to the terminal track, three stations on the right, the last one ending the run.
-		var route = Add<Route>("Route");
-		for (int i = 0; i <= 55; i++) Obj("Point" + i, route.transform, 0, 0, 10 * i);
-		route.GetPoints();
-		var stations = new List<Station>();
-		foreach (float z in new[] { 120f, 300f, 470f }) stations.Add(MakeStation(stations.Count, z, z == 470f));
-
+		// The route: a line of points along +z to the terminal track, in two routes the train drives from one
+		// onto the other; three stations on the right, the last one ending the run.
+		var route = MakeRoute("Route", 0, 27);
+		route.routes.items = new[] { new Route.RoutesDefenition { route = MakeRoute("RouteNext", 28, 55) } };
 		var passangers = new PassangerController[2];
 		for (int i = 0; i < passangers.Length; i++) passangers[i] = EngineHost.Prefab(MakePassanger(i));
-		foreach (Station s in stations) s.passangerPrefabs = passangers;
+		var stations = new List<Station>();
+		foreach (float z in new[] { 120f, 300f, 470f }) stations.Add(MakeStation(stations.Count, z, z == 470f, passangers));
+		Add<LevelProgress>("LevelProgress");
 
 		var manager = Add<TrainSpawnManager>("TrainSpawnManager");
 		manager.NumRouteLevel = map;
@@ -104,6 +115,7 @@ public static partial class Scenes {
 		var cutScene = Add<StartCutScene>("StartCutScene");
 		cutScene.MainCam = Add<Camera>("Level Camera", null, 0, 5, -10).gameObject;
 		cutScene.CamsCut = new GameObject[2];
+		for (int i = 0; i < 2; i++) cutScene.CamsCut[i] = Add<Camera>("CutCam" + i, null, 6 - 12 * i, 4, 40).gameObject;
 		Fill(cutScene);
 		foreach (GameObject c in cutScene.CamsCut) c.SetActive(false);
 		if (tutorial) {
@@ -116,7 +128,15 @@ public static partial class Scenes {
 		Services("game", ui.transform);
 	}
 
-	static Station MakeStation(int index, float z, bool last) {
+	static Route MakeRoute(string name, int firstPoint, int lastPoint) {
+		var route = Add<Route>(name, null, 0, 0, 10 * firstPoint);
+		for (int i = firstPoint; i <= lastPoint; i++) Obj("Point" + i, route.transform, 0, 0, 10 * (i - firstPoint));
+		route.GetPoints();
+		return route;
+	}
+
+	/// Station0 spawns half its passengers itself and half through a spawner beside it, Station1 all through one.
+	static Station MakeStation(int index, float z, bool last, PassangerController[] passangers) {
 		var station = Add<Station>("Station" + index, null, 4, 0, z);
 		Box(station.gameObject, new Vector3(6, 3, 40), true);
 		station.rightDoors = true;
@@ -129,7 +149,17 @@ public static partial class Scenes {
 		station.stationCamera.gameObject.SetActive(false);
 		station.spawnPoints = new Transform[3];
 		for (int i = 0; i < 3; i++) station.spawnPoints[i] = Obj("SpawnPoint" + i, station.transform, 1, 0, -10 + 10 * i).transform;
+		station.passangerPrefabs = passangers;
+		if (index < 2) {
+			var spawner = Add<PassangerSpawner>("PassangerSpawner", station.transform, 1.5f, 0, 10);
+			spawner.col = Box(spawner.gameObject, new Vector3(2, 2, 8), true);
+			spawner.passangerPrefabs = passangers;
+			station.spawner = new[] { spawner };
+			station.spawnSelf = index == 0;
+		}
 		Fill(station);
+		station.ambience.playOnAwake = true;
+		station.ambience.loop = true;
 		foreach (bool enter in new[] { true, false }) {
 			var trigger = Add<StationEnter>(enter ? "Enter" : "Exit", station.transform, -4, 0, enter ? -40 : 40);
 			trigger.enter = enter;
@@ -168,10 +198,25 @@ public static partial class Scenes {
 		controller.acceleration = 0.5f;
 		controller.fixY = true;
 
+		// The seats along the middle; a passenger heads for the door (the holder's target), turns to the
+		// nearer aisle end on either side of it and from there to its seat.
 		var holder = Add<TrainPassangersHolder>("Holder", go.transform);
 		holder.capacity = train.vagonCapacity;
-		Box(holder.gameObject, new Vector3(2.6f, 3, 18), true);
-		for (int i = 0; i < 4; i++) holder.targets.Add(Obj("Seat" + i, holder.transform, 0, 0, -6 + 4 * i).transform);
+		Box(holder.gameObject, new Vector3(1f, 3, 18), true);
+		for (int i = 0; i < 2; i++)
+			foreach (float x in new[] { -1.5f, 1.5f }) {
+				var door = Add<TargetChangerMain>("DoorTarget", holder.transform, x, 0, -5 + 10 * i);
+				holder.targets.Add(door.transform);
+				var aisle = new Transform[2];
+				for (int k = 0; k < 2; k++) {
+					var changer = Add<TargetChanger>("Aisle" + k, holder.transform, x * 0.6f, 0, -7 + 10 * i + 4 * k);
+					changer.isChild = true;
+					Obj("Seat", changer.transform, -x * 0.6f, 0, 0);
+					aisle[k] = changer.transform;
+				}
+				door.nextTargetLeft = aisle[0];
+				door.nextTargetRight = aisle[1];
+			}
 		train.leftDoors = new Doors[2];
 		train.rightDoors = new Doors[2];
 		for (int i = 0; i < 2; i++) {
@@ -200,6 +245,8 @@ public static partial class Scenes {
 		controls.tc = controller;
 		controls.camInside = Add<Camera>("CamInside", go.transform, 0, 2, 9);
 		controls.camInside.tag = "MainCamera";
+		controls.MainCam = controls.camInside.gameObject;
+		Add<TextMesh>("Speedometer", go.transform, -0.3f, 1.8f, 9.4f).gameObject.AddComponent<Speedometer>();
 		// In the cabin, inside the car's box: the doors button straight ahead of the driver's view (a tap at the
 		// screen's centre), the speed lever to its right (a drag at 1108, 360).
 		var doorsButton = Add<CameraButton>("CabinDoorsButton", go.transform, 0, 2, 9.4f);
@@ -209,6 +256,7 @@ public static partial class Scenes {
 		lever.controls = controls;
 		Box(lever.gameObject, Vector3.one * 0.15f, false);
 		controls.CamObjects = new GameObject[7];
+		for (int i = 0; i < 7; i++) controls.CamObjects[i] = Add<Camera>("Cam" + i, go.transform, i % 2 == 0 ? -4 : 4, 3, 15 - 6 * i).gameObject;
 		controls.Lights = new GameObject[] { lights.lights[0].gameObject };
 		Fill(controls);
 		foreach (GameObject c in controls.CamObjects) c.SetActive(false);
@@ -245,8 +293,9 @@ public static partial class Scenes {
 	}
 
 	/// Slow from past Station0 to past Station1; above ground between z 200 and 250 (day sky, rain, free
-	/// cameras, lights off); a train standing on the terminal track past Station2; the second lap starts
-	/// at Station0 with the buffer stop at the route's end and the terminal track clear.
+	/// cameras, lights off); a turn the passengers feel between z 385 and 415; a train standing on the
+	/// terminal track past Station2; the second lap starts at Station0 with the buffer stop at the route's
+	/// end and the terminal track clear.
 	static void RouteParts(Route route, List<Station> stations, TrainSpawner first) {
 		RouteSpeedArea("SlowZone", 170, TrainSpeedControlManager.SpeedLimit.slow, TrainSpeedControlManager.SpeedLimit.fast);
 		RouteSpeedArea("FastZone", 350, TrainSpeedControlManager.SpeedLimit.fast, TrainSpeedControlManager.SpeedLimit.slow);
@@ -268,6 +317,7 @@ public static partial class Scenes {
 			first.triggers.Add(RouteTrigger<TTrigger>(surface ? "Daylight" : "Tunnel", z, sky, surface ? "BeginDay" : "BeginNight"));
 		}
 		RouteGate<LightZone>("LightZone", 300, 60);
+		RouteGate<TrainPassangerMoodSpeedLimiter>("MoodZone", 400, 30).speedLimit = 60;
 
 		var announcement = Add<CustomAudioSource>("TerminalAnnouncement");
 		announcement.AutoPlay = false;
@@ -286,7 +336,7 @@ public static partial class Scenes {
 		var end = RouteGate<EndLevelTrain>("EndLevelTrain", 500);
 		end.gameObject.SetActive(false);
 		again.gObjectsToActivate.Add(end.gameObject);
-		again.gObjectsToDeactivate.Add(RouteEventTrain(route).gameObject);
+		again.gObjectsToDeactivate.Add(RouteEventTrain(route.routes.items[0].route).gameObject);
 	}
 
 	/// A spawner forward along the route, standing 15 m behind the point it starts the train toward.

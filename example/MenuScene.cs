@@ -36,6 +36,8 @@ public static partial class Scenes {
 		stats.Pers = new Image[4]; stats.ZvanieStatisticWindow = new Image[4]; stats.ZvanieMain = new Image[4]; stats.Avatar = new Image[4];
 		Fill(stats);
 		stats.InfoWindow.SetActive(false);
+		foreach (Image[] badges in new[] { stats.Pers, stats.ZvanieStatisticWindow, stats.ZvanieMain, stats.Avatar })
+			foreach (Image badge in badges) badge.enabled = false;
 
 		var scores = Add<MenuScores>("MenuScores", ui.transform);
 		scores.enabledLogoMap = new GameObject[4];
@@ -97,7 +99,9 @@ public static partial class Scenes {
 		foreach (UITweener tween in new UITweener[] { menu.handle, menu.BackTween, menu.Girl, menu.LogoGame, menu.HelpTween, menu.YourProfile })
 			tween.enabled = false;
 		foreach (TweenScale scale in menu.trainScale) scale.enabled = false;
-		menu.CanvasSelectTrains.AddComponent<SwipeMenu>();
+		menu.Mph.color = new Color(1f, 1f, 1f, 0.5f);
+		menu.gpB.GirlActionBtn.SetActive(false);
+		chooseGUI.AddComponent<SwipeMenu>();
 		stats.Canvas = ui;
 		stats.Menu = menu.TrainsUI;
 
@@ -116,12 +120,15 @@ public static partial class Scenes {
 		texts.Lock = Add<UILabel>("LocalizatorMenu.Lock", scores.LockImage.transform);
 		Fill(texts);
 		Filled<InputName>("InputName", ui.transform);
+		var moreGames = Filled<MGC>("MGC", ui.transform);
+		// The contract hides the main screen's own buttons while it is open.
 		var daily = Add<DailyContract>("DailyContract", ui.transform);
-		daily.GuiContainer = new GameObject[] { chooseGUI };
+		daily.GuiContainer = new[] { menu.gpB.gameObject, stats.LevelTop, rewardButton.gameObject, moreGames.MGButton };
 		Fill(daily);
 		daily.Menu.SetActive(false);
+		daily.AgreeImage.SetActive(false);
+		daily.ResumeButton.SetActive(false);
 		menu.DailyContract = daily.DailyButton;
-		Filled<MGC>("MGC", ui.transform);
 		// The sound and music controls sit on the menu itself: nothing in the code opens SettingsPanel (NGUI did).
 		var settings = Add<GameSettingPanel>("GameSettingPanel", ui.transform);
 		Fill(settings);

@@ -25,11 +25,13 @@ public static class Program {
 	}
 
 	/// Resets the engine, opens the saved PlayerPrefs, registers the scenes and loads scene 0; the stats
-	/// server stand-in is started once, on a free loopback port. HAS_BANNER=1 makes a build with a banner.
+	/// server stand-in is started once, on a free loopback port. HAS_BANNER=1 makes a build with a banner,
+	/// DEVELOPMENT_BUILD=1 a development build.
 	public static void Start(string prefsFile) {
 		if (Scenes.statsServer == null) Scenes.statsServer = new StatsServer();
 		if (Environment.GetEnvironmentVariable("HAS_BANNER") == "1") AMConfigsParser.AMBuildParamsInside.hasBanner = true;
 		EngineHost.Reset();
+		Debug.isDebugBuild = Environment.GetEnvironmentVariable("DEVELOPMENT_BUILD") == "1";
 		PlayerPrefs.Open(prefsFile);
 		Scenes.Register();
 		EngineHost.LoadScene(0);
@@ -52,9 +54,17 @@ public static class Program {
 					EngineHost.Step(FrameTime);
 					return "";
 				case "tap":
+				case "drag":
 					var point = new Vector3(Number(words[1]), Number(words[2]), 0);
 					Input.SetMouse(0, true, point);
 					EngineHost.Step(FrameTime);
+					if (words[0] == "drag") {
+						var move = new Vector3(Number(words[3]), Number(words[4]), 0) / 5f;
+						for (int i = 0; i < 5; i++) {
+							Input.SetMouse(0, true, point += move);
+							EngineHost.Step(FrameTime);
+						}
+					}
 					Input.SetMouse(0, false, point);
 					EngineHost.Step(FrameTime);
 					return "";
@@ -83,16 +93,17 @@ public static class Program {
 		return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 	}
 
-	/// `<Component>.<Method> [arg]`: calls the handler as a wired UI button would, then runs a frame.
+	/// `<Component>.<Method> [arg]`: calls the handler as a wired UI button would, then runs a frame; prints
+	/// what the method returns.
 	static string Call(string target, string arg) {
 		int dot = target.LastIndexOf('.');
 		Component c = Find(target.Substring(0, dot));
 		MethodInfo method = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 			.First(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == (arg == null ? 0 : 1));
 		object[] args = arg == null ? null : new[] { Convert(arg, method.GetParameters()[0].ParameterType) };
-		method.Invoke(c, args);
+		object result = method.Invoke(c, args);
 		EngineHost.Step(FrameTime);
-		return "";
+		return result == null ? "" : result.ToString();
 	}
 
 	/// `set <Component>.<field>[.<member>] <value>`: sets a value as dragging a slider or typing does.

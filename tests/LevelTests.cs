@@ -218,6 +218,7 @@ public class LevelTests : GameTest {
 		Lever(0.6f);
 		RunUntil(() => announcement.isPlaying);
 		RunUntil(() => Train.player.transform.position.z > 440);
+		Assert.Equal("RouteNext", Train.player.trainController.follower.currentRoute.name);
 		Lever(0f);
 		Run("wait 10");
 		Assert.Equal("Station2", Train.player.currentStation.name);
@@ -309,7 +310,9 @@ public class LevelTests : GameTest {
 		Assert.Contains("Coins: 40", Program.Show());
 		var fps = UnityEngine.Object.FindObjectOfType<SimpleFpsCounter>();
 		Assert.Equal("FPS: 50 (50-50)", typeof(SimpleFpsCounter).GetField("label", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fps));
-		Assert.NotEqual("CabinButton", Train.player.transform.Find("CabinButton").GetComponent<Renderer>().sharedMaterial.name);
+		Material rim = Train.player.transform.Find("CabinButton").GetComponent<Renderer>().sharedMaterial;
+		Assert.NotEqual("CabinButton", rim.name);
+		Assert.Equal(Mathf.PingPong(Time.timeSinceLevelLoad, 1), rim.GetFloat("_RimValue"), 0.05f);
 		var arrow = UnityEngine.Object.FindObjectOfType<HelpSpeedUI>().Up;
 		Assert.StartsWith("Arrow", arrow.mainTexture.name);
 
@@ -329,18 +332,20 @@ public class LevelTests : GameTest {
 	}
 
 	[Fact]
-	public void RouteToolsOrderAndSmoothPointsAndFindPointsInsideACollider() {
+	public void LevelToolsOrderAndSmoothPointsFindPointsInsideAColliderAndGiveStars() {
 		StartLevel();
 		Route route = UnityEngine.Object.FindObjectOfType<Route>();
 		Transform kink = route.points[25];
 		kink.position += new Vector3(10, 0, 0);
-		route.points.Reverse(1, 55);
+		route.points.Reverse(1, 27);
 		route.SortPoints();
-		Assert.Equal(Enumerable.Range(0, 56).Select(i => 10f * i), route.points.Select(p => p.position.z));
+		Assert.Equal(Enumerable.Range(0, 28).Select(i => 10f * i), route.points.Select(p => p.position.z));
 		Assert.Equal("25", kink.name);
 		route.SmoothRoute();
-		Assert.Equal(111, route.points.Count);
+		Assert.Equal(55, route.points.Count);
 		Assert.InRange(route.points.Max(p => p.position.x), 1f, 8f);
+		Run("LevelProgress.AddPassanger");
+		Assert.Equal("3", Program.Run("LevelProgress.CalculateStars"));
 
 		BoxCollider box = UnityEngine.Object.FindObjectsOfType<Station>().First().GetComponent<BoxCollider>();
 		for (int i = 0; i < 20; i++) Assert.True(box.bounds.Contains(Utils.GetRandomPositionInsideCollider(box)));

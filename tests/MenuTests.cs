@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -127,12 +129,13 @@ public class MenuTests : GameTest {
 	public void ContractAndGirlPanelsOpenAndCloseAndMoreGamesShowsOnlyOnTheMainState() {
 		StartGame();
 		var daily = Find<DailyContract>();
-		Run("DailyContract.OpenMenu", "DailyContract.Agree");
+		Run("DailyContract.OpenMenu");
+		Assert.False(daily.DailyButton.activeSelf || daily.GuiContainer.Any(g => g.activeSelf) || daily.AgreeImage.activeSelf);
+		Run("DailyContract.Agree");
 		Assert.True(daily.Menu.activeSelf && daily.AgreeImage.activeSelf && daily.ResumeButton.activeSelf);
-		Assert.False(daily.DailyButton.activeSelf);
 		Run("DailyContract.Close");
 		Assert.False(daily.Menu.activeSelf);
-		Assert.True(daily.DailyButton.activeSelf);
+		Assert.True(daily.DailyButton.activeSelf && daily.GuiContainer.All(g => g.activeSelf));
 
 		var girl = Find<GirlPlayButtonControl>();
 		Run("GirlPlayButtonControl.PlayGirl");
@@ -148,6 +151,22 @@ public class MenuTests : GameTest {
 		Assert.False(moreGames.activeSelf);
 		Run("MenuController.BackBtn");
 		Assert.True(moreGames.activeSelf);
+	}
+
+	[Fact]
+	public void ASwipeOnTheTrainChoiceIsLoggedInADevelopmentBuild() {
+		var log = new List<string>();
+		Action<string> kept = EngineHost.Log;
+		EngineHost.Log = log.Add;
+		Environment.SetEnvironmentVariable("DEVELOPMENT_BUILD", "1");
+		try {
+			StartGame();
+			Run("MenuController.PlayBtn", "wait 3", "drag 900 300 -400 0");
+		} finally {
+			EngineHost.Log = kept;
+			Environment.SetEnvironmentVariable("DEVELOPMENT_BUILD", null);
+		}
+		Assert.Contains("WIDTH = 0.3125 HEIGHT = 0", log);
 	}
 
 	[Fact]

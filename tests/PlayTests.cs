@@ -50,11 +50,7 @@ public class PlayTests : GameTest {
 
 		// Dragging the cabin's lever up sets it to full.
 		Lever(0f);
-		Input.SetMouse(0, true, new Vector3(1108, 360, 0));
-		EngineHost.Step(0.02f);
-		Input.SetMouse(0, true, new Vector3(1108, 396, 0));
-		EngineHost.Step(0.02f);
-		Input.SetMouse(0, false, new Vector3(1108, 396, 0));
+		Run("drag 1108 360 0 36");
 		Assert.Equal(1f, Train.player.trainUserController.vertical);
 	}
 

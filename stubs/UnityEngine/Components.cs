@@ -84,14 +84,16 @@ namespace UnityEngine {
 	public class Material : Object {
 		public Shader shader;
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) {
 			name = source.name; shader = source.shader;
 			textures = new Dictionary<string, Texture>(source.textures);
+			floats = new Dictionary<string, float>(source.floats);
 		}
-		// Shader values other than textures draw nothing here.
-		public void SetFloat(string name, float value) { }
+		public void SetFloat(string name, float value) { floats[name] = value; }
+		public float GetFloat(string name) { return floats.TryGetValue(name, out float f) ? f : 0f; }
 		public void SetTexture(string name, Texture value) { textures[name] = value; }
 		public Texture GetTexture(string name) { return textures.TryGetValue(name, out Texture t) ? t : null; }
 	}

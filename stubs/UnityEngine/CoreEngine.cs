@@ -64,6 +64,7 @@ namespace UnityEngine {
 			Physics.Reset();
 			RenderSettings.Reset();
 			PlayerPrefs.DeleteAll();
+			Debug.isDebugBuild = false;
 		}
 
 		/// Runs frames for the given seconds of real time, each frame dt long.
@@ -385,11 +386,19 @@ namespace UnityEngine {
 
 		// Host side (not Unity API).
 		public static void SetKey(KeyCode k, bool pressed) { if (pressed) { if (held.Add(k)) down.Add(k); } else if (held.Remove(k)) up.Add(k); }
+		/// A press or release also goes to the active pointer handlers, as the event system sends it.
 		public static void SetMouse(int b, bool pressed, Vector3 position) {
 			mousePosition = position;
-			if (pressed && !mouse[b]) mouseDown[b] = true;
-			if (!pressed && mouse[b]) mouseUp[b] = true;
+			bool wentDown = pressed && !mouse[b], wentUp = !pressed && mouse[b];
+			if (wentDown) mouseDown[b] = true;
+			if (wentUp) mouseUp[b] = true;
 			mouse[b] = pressed;
+			var data = new EventSystems.PointerEventData { position = position };
+			foreach (MonoBehaviour handler in Object.FindObjectsOfType<MonoBehaviour>()) {
+				if (!handler.isActiveAndEnabled) continue;
+				if (wentDown && handler is EventSystems.IPointerDownHandler down) down.OnPointerDown(data);
+				if (wentUp && handler is EventSystems.IPointerUpHandler up) up.OnPointerUp(data);
+			}
 		}
 		internal static void EndFrame() { down.Clear(); up.Clear(); Array.Clear(mouseDown); Array.Clear(mouseUp); }
 		internal static void Reset() { held.Clear(); EndFrame(); Array.Clear(mouse); mousePosition = Vector3.zero; }
@@ -432,7 +441,8 @@ namespace UnityEngine {
 	}
 
 	public static class Debug {
-		public static bool isDebugBuild { get { return false; } }
+		/// Host side: a development build (the example's DEVELOPMENT_BUILD=1).
+		public static bool isDebugBuild { get; set; }
 		public static void Log(object message, Object context = null) { EngineHost.Log(message?.ToString()); }
 		public static void LogWarning(object message, Object context = null) { EngineHost.Log("Warning: " + message); }
 		public static void LogError(object message, Object context = null) { EngineHost.Log("Error: " + message); }
