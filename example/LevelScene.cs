@@ -177,7 +177,7 @@ public static partial class Scenes {
 	}
 
 	/// A train car: the head (player) carries the controls and cameras; a wagon follows it.
-	static Train MakeTrain(int model, bool head) {
+	static Train MakeTrain(int model, bool head, bool boarding = true) {
 		var train = Add<Train>((head ? "Train" : "Vagon") + model, null, 0, -100, 0);
 		var go = train.gameObject;
 		train.isPlayer = head;
@@ -196,11 +196,11 @@ public static partial class Scenes {
 		controller.fixY = true;
 
 		// The seats along the middle; a passenger heads for the door (the holder's target), turns to the
-		// nearer aisle end on either side of it and from there to its seat.
+		// nearer aisle end on either side of it and from there to its seat. The depot's trains have no such path.
 		var holder = Add<TrainPassangersHolder>("Holder", go.transform);
 		holder.capacity = train.vagonCapacity;
 		Box(holder.gameObject, new Vector3(1f, 3, 18), true);
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; boarding && i < 2; i++)
 			foreach (float x in new[] { -1.5f, 1.5f }) {
 				var door = Add<TargetChangerMain>("DoorTarget", holder.transform, x, 0, -5 + 10 * i);
 				holder.targets.Add(door.transform);

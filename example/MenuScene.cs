@@ -152,8 +152,8 @@ public static partial class Scenes {
 		depo.levelPrices = new[] { 0, 100, 200, 300 };
 		depo.levelTextures = new Texture2D[4];
 		for (int i = 0; i < 4; i++) {
-			depo.trainPrefabs.Add(EngineHost.Prefab(MakeTrain(i, true)));
-			depo.vagonPrefabs.Add(EngineHost.Prefab(MakeTrain(i, false)));
+			depo.trainPrefabs.Add(EngineHost.Prefab(MakeTrain(i, true, boarding: false)));
+			depo.vagonPrefabs.Add(EngineHost.Prefab(MakeTrain(i, false, boarding: false)));
 			depo.levelTextures[i] = new Texture2D(4, 4) { name = "Map" + i };
 		}
 		Fill(depo);

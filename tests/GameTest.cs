@@ -1,20 +1,32 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// Each test starts from a reset engine and empty PlayerPrefs in a file of its own.
+/// Each test starts from a reset engine and empty PlayerPrefs in a file of its own, and fails when
+/// the engine logs an exception.
 public abstract class GameTest : IDisposable {
 	protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+	/// The engine's log lines during the test (the stats server stand-in logs from its own thread).
+	protected readonly List<string> log = new List<string>();
+	readonly Action<string> keptLog = EngineHost.Log;
 
 	protected GameTest() {
 		EngineHost.Reset();
 		PlayerPrefs.Open(prefsFile);
+		EngineHost.Log = line => { lock (log) log.Add(line); };
 	}
 
-	public void Dispose() { File.Delete(prefsFile); }
+	public void Dispose() {
+		EngineHost.Log = keptLog;
+		File.Delete(prefsFile);
+		string exception;
+		lock (log) exception = log.Find(line => line != null && line.StartsWith("Exception:"));
+		Assert.True(exception == null, exception);
+	}
 
 	/// Starts the example as a user does: scene 0 loaded, the saved prefs read.
 	protected void StartGame() { Program.Start(prefsFile); }

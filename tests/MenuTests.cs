@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -155,15 +154,11 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void ASwipeOnTheTrainChoiceIsLoggedInADevelopmentBuild() {
-		var log = new List<string>();
-		Action<string> kept = EngineHost.Log;
-		EngineHost.Log = log.Add;
 		Environment.SetEnvironmentVariable("DEVELOPMENT_BUILD", "1");
 		try {
 			StartGame();
 			Run("MenuController.PlayBtn", "wait 3", "drag 900 300 -400 0");
 		} finally {
-			EngineHost.Log = kept;
 			Environment.SetEnvironmentVariable("DEVELOPMENT_BUILD", null);
 		}
 		Assert.Contains("WIDTH = 0.3125 HEIGHT = 0", log);

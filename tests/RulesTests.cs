@@ -33,6 +33,7 @@ public class RulesTests : GameTest {
 		train.leftDoors = new[] { new GameObject("Left").AddComponent<Doors>() };
 		train.rightDoors = new[] { new GameObject("Right").AddComponent<Doors>() };
 		GameController.Instance.trains = new[] { train };
+		GameController.Instance.enabled = false; // no level around it for its Update to read
 		var doors = new GameObject("DoorsController").AddComponent<DoorsController>();
 		doors.UpdateDoors();
 

@@ -11,17 +11,12 @@ using Xunit;
 
 /// Services and devices: the analytics bridge, stats reporting, ads and banners, voice recording.
 public class ServiceTests : GameTest, IDisposable {
-	readonly List<string> log = new List<string>();
-	readonly Action<string> keptLog = EngineHost.Log;
-
 	public ServiceTests() {
-		EngineHost.Log = line => { lock (log) log.Add(line); };
 		ClearImpression();
 	}
 
 	// Static state outlives EngineHost.Reset: put back what these tests set.
 	public new void Dispose() {
-		EngineHost.Log = keptLog;
 		ClearImpression();
 		AMBuildParamsInside.hasBanner = false;
 		NativeInfo.DebugMode = false;
