@@ -380,6 +380,7 @@ public static partial class Scenes {
 		Add<MusicPlayerFix>("MusicPlayerFix").vol = 0.5f;
 		var ambience = Add<CustomAudioSource>("TunnelAmbience");
 		ambience.GetComponent<AudioSource>().playOnAwake = false;
+		ambience.GetComponent<AudioSource>().volume = 0.5f;
 		ambience.DelayedStart = 1f;
 		ambience.CustomLoop = true;
 		ambience.LoopInterval = 4f;

@@ -103,7 +103,7 @@ public class CustomAudioSource : MonoBehaviour {
                 Resume();
             }
 
-            source.volume = UserSettings.SoundVolume;
+            source.volume = preferredVolume * UserSettings.SoundVolume;
         }
 	}
 
@@ -149,6 +149,10 @@ public class CustomAudioSource : MonoBehaviour {
 	}
 
 	public void Pause() {
+		// A custom loop waiting for its next clip continues after Resume as well.
+		if (IsInvoking ("Play")) {
+			needToContinue = true;
+		}
 		CancelInvoke ("Play");
         if (!source)
         {
@@ -164,7 +168,7 @@ public class CustomAudioSource : MonoBehaviour {
 		if (!source) {
 			source = GetComponent<AudioSource>();
 		}
-		source.volume = UserSettings.SoundVolume;
+		source.volume = preferredVolume * UserSettings.SoundVolume;
 		if (needToContinue) {
 			needToContinue = false;
 			// Restarts through Play_Internal rather than unpausing.

@@ -10,6 +10,11 @@ public class StopForceMusic : MonoBehaviour {
 		AMEvents.Ad.Interstitial.Impression += OnBannerSounds;
 	}
 
+	void OnDestroy()
+	{
+		AMEvents.Ad.Interstitial.Impression -= OnBannerSounds;
+	}
+
 	// Use this for initialization
 	void Start () {
 		cacheMusicPlayer = MusicPlayer.Instance.gameObject;

@@ -11,6 +11,11 @@ public class StopForceMusicGame : MonoBehaviour {
 		cacheSounds = MenuMusic.Instance.gameObject;
 		AMEvents.Ad.Interstitial.Impression += OnBannerSoundsGame;
 	}
+
+	void OnDestroy()
+	{
+		AMEvents.Ad.Interstitial.Impression -= OnBannerSoundsGame;
+	}
 	
 	// Update is called once per frame
 	void Update () 

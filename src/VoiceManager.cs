@@ -90,12 +90,14 @@ public class VoiceManager : MonoBehaviour
 		Stop();
 		stateStatus = StateRec.wait;
 		recording = true;
+		timeRec = 0.0f;
 		tweenActive.PlayForward();
 		tweenAlpha.PlayForward();
-		CheckVolumes (false);
+		CheckVolumes (true);
 		
-		// Non-looping ten-second clip at 5000 Hz; ListenAuto ends the take when the clip is full.
-		voice.clip = Microphone.Start("Built-in Microphone", false, 10, 5000);
+		// Non-looping ten-second clip at 5000 Hz from the default device; ListenAuto ends the take
+		// when the clip is full.
+		voice.clip = Microphone.Start(deviceName, false, 10, 5000);
 		Invoke ("ListenAuto", 10.0f);
 	}
 
@@ -107,7 +109,7 @@ public class VoiceManager : MonoBehaviour
 		recording = false;
 		tweenActive.PlayReverse();
 		tweenAlpha.PlayReverse();
-		Microphone.End("Built-in Microphone");
+		Microphone.End(deviceName);
 		
 		// Takes of two seconds or less are not played. Stop is scheduled after the recorded
 		// duration.
@@ -120,11 +122,12 @@ public class VoiceManager : MonoBehaviour
 	}
 
 	void ListenAuto() {
+		CheckVolumes (false);
 		stateStatus = StateRec.rec;
 		recording = false;
 		tweenActive.PlayReverse();
 		tweenAlpha.PlayReverse();
-		Microphone.End("Built-in Microphone");
+		Microphone.End(deviceName);
 		
 		if (timeRec > 2.0f)
 		{
@@ -137,7 +140,7 @@ public class VoiceManager : MonoBehaviour
 	void Stop() {
 		if (voice.isPlaying) {
 			voice.Stop();
-			CheckVolumes (true);
+			CheckVolumes (false);
 			voice.clip = null;
 		}
 	}

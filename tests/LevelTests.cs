@@ -169,7 +169,13 @@ public class LevelTests : GameTest {
 		StartLevel();
 		var ambience = UnityEngine.Object.FindObjectsOfType<CustomAudioSource>().First(c => c.name == "TunnelAmbience");
 		Assert.Equal(1f, ambience.GetComponent<AudioSource>().spatialBlend);
-		Assert.Contains(ambience.GetComponent<AudioSource>().clip, ambience.LoopSounds);
+		AudioSource tunnel = ambience.GetComponent<AudioSource>();
+		Assert.Contains(tunnel.clip, ambience.LoopSounds);
+		Assert.Equal(0.5f, tunnel.volume);
+		// Paused between two of its clips, the loop goes on after the resume.
+		RunUntil(() => !tunnel.isPlaying);
+		Run("NGameMenu.OnPauseButton_Click", "wait 1", "NGameMenu.OnResumeButton_Click", "wait 0.1");
+		Assert.True(tunnel.isPlaying);
 		Assert.True(UnityEngine.Object.FindObjectOfType<MenuMusic>().GetComponentInChildren<AudioSource>().volume < 0.1f);
 		Assert.Equal(0.5f, MusicPlayer.Instance.GetComponent<AudioSource>().volume);
 		var hints = UnityEngine.Object.FindObjectOfType<SoundManager>();

@@ -24,7 +24,7 @@ public class ServiceTests : GameTest, IDisposable {
 		base.Dispose();
 	}
 
-	// The scenes' StopForceMusic(Game) subscribe and never leave.
+	// Tests add their own handlers to the static event.
 	static void ClearImpression() {
 		typeof(Interstitial).GetField("Impression", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
@@ -51,14 +51,13 @@ public class ServiceTests : GameTest, IDisposable {
 
 		Run("VoiceManager.ClickRecord");
 		Assert.Equal(("Microphone", 10f), (source.clip.name, source.clip.length));
+		Assert.Equal((0.25f, 0.25f), (UserSettings.MusicVolume, UserSettings.SoundVolume));
 		Run("wait 3", "VoiceManager.PopUpEnd", "VoiceManager.ClickRecord");
 		Assert.True(source.isPlaying);
-		Assert.Equal(1f, UserSettings.MusicVolume);
-		// Stop calls CheckVolumes(true): the volumes are saved and lowered once the take has played.
 		Run("wait 3.5");
 		Assert.False(source.isPlaying);
 		Assert.Null(source.clip);
-		Assert.Equal((0.25f, 0.25f), (UserSettings.MusicVolume, UserSettings.SoundVolume));
+		Assert.Equal((1f, 1f), (UserSettings.MusicVolume, UserSettings.SoundVolume));
 
 		Run("TrainUserControls.SwitchDoors", "wait 2");
 		Assert.False(voice.MicObj.activeSelf);
@@ -75,10 +74,16 @@ public class ServiceTests : GameTest, IDisposable {
 		voice.PopUpEnd();
 		voice.ClickRecord();
 		Assert.False(source.isPlaying);
+		voice.ClickRecord();
+		EngineHost.Run(1f);
+		voice.PopUpEnd();
+		voice.ClickRecord();
+		Assert.False(source.isPlaying);
 
 		voice.ClickRecord();
 		EngineHost.Run(10.1f);
 		Assert.True(source.isPlaying);
+		Assert.Equal((1f, 1f), (UserSettings.MusicVolume, UserSettings.SoundVolume));
 	}
 
 	[Fact]

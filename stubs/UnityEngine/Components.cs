@@ -42,9 +42,11 @@ namespace UnityEngine {
 		}
 	}
 
-	// A device stand-in: Start hands back a silent clip of the asked length and rate.
+	// A device stand-in with one microphone, the default: Start hands back a silent clip of the asked length and
+	// rate, or null for another device's name, as Unity does for a device that isn't there.
 	public static class Microphone {
 		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) {
+			if (!string.IsNullOrEmpty(deviceName)) return null;
 			return AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
 		}
 		public static void End(string deviceName) { }
