@@ -175,9 +175,9 @@ public class PassangerController : MonoBehaviour
         {
 
             var stationPos = station.transform.position + station.colliderPosition;
-            randomPoint = new Vector3(stationPos.x + Random.Range(-station.colliderSize.x / 2f, station.colliderSize.x) / 2f,
-                    stationPos.y + Random.Range(-station.colliderSize.y / 2f, station.colliderSize.y) / 2f,
-                    stationPos.z + Random.Range(-station.colliderSize.z / 2f, station.colliderSize.z) / 2f);
+            randomPoint = new Vector3(stationPos.x + Random.Range(-station.colliderSize.x / 2f, station.colliderSize.x / 2f),
+                    stationPos.y + Random.Range(-station.colliderSize.y / 2f, station.colliderSize.y / 2f),
+                    stationPos.z + Random.Range(-station.colliderSize.z / 2f, station.colliderSize.z / 2f));
         }
 
 
@@ -269,7 +269,7 @@ public class PassangerController : MonoBehaviour
 					delegate (Transform c1, Transform c2)
 					{
 
-							return Mathf.CeilToInt ( (transform.position - c1.position).sqrMagnitude - (transform.position - c2.position).sqrMagnitude);
+							return (transform.position - c1.position).sqrMagnitude.CompareTo ((transform.position - c2.position).sqrMagnitude);
 
 					}
 

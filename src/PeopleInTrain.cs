@@ -29,7 +29,7 @@ public class PeopleInTrain : MonoBehaviour {
 		if (numPeople > 9){
 			numPeople = 9;
 		}
-		n = numPeople;
+		n = listPeople.Count;
 
 		for (int i = 0; i < numPeople; i++){
 			temp = Random.Range (0, n);

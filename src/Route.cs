@@ -93,7 +93,7 @@ public class Route : MonoBehaviour
 	
 	public static Route GetNearestRoute(Vector3 pos)
 	{
-		if(TotalRoutes == null)
+		if(TotalRoutes == null || TotalRoutes.Exists(r => !r))
 		{
 			TotalRoutes = new List<Route>(FindObjectsOfType<Route>());
 		}

@@ -58,7 +58,7 @@ public class RouteFollower : MonoBehaviour
 		}
 		else
 		{
-			if(i - 1 > 0)
+			if(i - 1 >= 0)
 			{
 				currentPoint = currentRoute.points[i - 1];
 			}

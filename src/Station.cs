@@ -57,7 +57,7 @@ public class Station : MonoBehaviour
 
 	public static List<Station> Stations {
 		get {
-			if (_stations == null) {
+			if (_stations == null || _stations.Exists(s => !s)) {
 				_stations = new List<Station> (FindObjectsOfType<Station> ());
 			}
 			return _stations;
@@ -177,9 +177,9 @@ public class Station : MonoBehaviour
 
 					Vector3 randomPoint = new Vector3
 						(
-							pos.x + Random.Range (-colliderSize.x / 2f, colliderSize.x) / 2f,
+							pos.x + Random.Range (-colliderSize.x / 2f, colliderSize.x / 2f),
 							ypos,
-							pos.z + Random.Range (-colliderSize.z / 2f, colliderSize.z) / 2f
+							pos.z + Random.Range (-colliderSize.z / 2f, colliderSize.z / 2f)
 							);
 					var p = Instantiate (passangerPrefabs [Random.Range (0, passangerPrefabs.Length)], randomPoint, Quaternion.identity);
 					p.station = this;

@@ -79,6 +79,8 @@ public class StationEnter : MonoBehaviour {
 			RenderSettings.fogDensity = Mathf.Lerp(startNum2, target2, t);
             yield return null;
         }
+		RenderSettings.ambientIntensity = target;
+		RenderSettings.fogDensity = target2;
 
     }
 }

@@ -78,7 +78,7 @@ public class TrainController : MonoBehaviour {
 				angularSpeed = 5;
 		}
 		t = target.position - transform.position;
-		if (fixY) t.y = fixedY;
+		if (fixY) t.y = 0;
 		toRot = Quaternion.LookRotation (t);
 		rot = Quaternion.Lerp (transform.rotation, toRot, Time.deltaTime * angularSpeed);
 		

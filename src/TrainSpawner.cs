@@ -111,8 +111,11 @@ public class TrainSpawner : MonoBehaviour
         GameController.Instance.trains[0].transform.position = spawnPoint.position;
         GameController.Instance.trains[0].transform.rotation = spawnPoint.rotation;
 
-        GameController.Instance.trains[1].transform.position = GameController.Instance.trains[0].vagonLink.position;
-        GameController.Instance.trains[1].transform.rotation = GameController.Instance.trains[0].vagonLink.rotation;
+        for (int i = 1; i < GameController.Instance.trains.Length; i++)
+        {
+            GameController.Instance.trains[i].transform.position = GameController.Instance.trains[i - 1].vagonLink.position;
+            GameController.Instance.trains[i].transform.rotation = GameController.Instance.trains[i - 1].vagonLink.rotation;
+        }
 
         SetFirstSettings(FindObjectsOfType<RouteFollower>());
           GameController.Instance.StartTrain();

@@ -70,7 +70,7 @@ public static class Utils
             float sqrDistA = (position - x.position).sqrMagnitude;
             float sqrDistB = (position - y.position).sqrMagnitude;
 
-            return Mathf.CeilToInt(sqrDistA - sqrDistB);
+            return sqrDistA.CompareTo(sqrDistB);
         }
     }
 

@@ -247,6 +247,12 @@ public class LevelTests : GameTest {
 		Assert.Equal(NGameMenu.NGameMenuState.Normal, NGameMenu.Instance.State);
 		Run("TrainUserControls.SwitchDoors");
 		Assert.Equal(NGameMenu.NGameMenuState.Win, NGameMenu.Instance.State);
+
+		// A respawn couples every wagon behind the one before it.
+		Train second = UnityEngine.Object.Instantiate(Game.trains[1], new Vector3(100, 0, 0), Quaternion.identity);
+		Game.trains = Game.trains.Append(second).ToArray();
+		Find<TrainSpawner>("TrainSpawnerLap2").RespawnTrain();
+		Assert.Equal(Game.trains[1].vagonLink.position, second.transform.position);
 	}
 
 	[Fact]
@@ -355,6 +361,20 @@ public class LevelTests : GameTest {
 
 		BoxCollider box = UnityEngine.Object.FindObjectsOfType<Station>().First().GetComponent<BoxCollider>();
 		for (int i = 0; i < 20; i++) Assert.True(box.bounds.Contains(Utils.GetRandomPositionInsideCollider(box)));
+
+		// Backward, a follower reaches the route's first point before leaving it.
+		var follower = new GameObject("Backward").AddComponent<RouteFollower>();
+		follower.currentRoute = route;
+		follower.currentPoint = route.points[1];
+		follower.transform.position = route.points[1].position;
+		Run("wait 0.1");
+		Assert.Equal(route.points[0], follower.currentPoint);
+
+		// The nearest route and station are found again in a new level.
+		Assert.Equal(route, Route.GetNearestRoute(Vector3.zero));
+		Assert.Equal("Station0", Station.FindNearestStation(Vector3.zero).name);
+		StartLevel();
+		Assert.True(Route.GetNearestRoute(Vector3.zero) && Station.FindNearestStation(Vector3.zero));
 	}
 
 	// ---------- the rules ----------
