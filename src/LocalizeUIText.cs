@@ -20,7 +20,10 @@ public class LocalizeUIText : MonoBehaviour
 		{
 			text = GetComponent<Text>();
 			// Hidden until localized so the raw key never shows.
-			text.enabled = false;
+			if (text)
+			{
+				text.enabled = false;
+			}
 		}
 
 		if (!text)

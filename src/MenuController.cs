@@ -426,6 +426,7 @@ public class MenuController: MonoBehaviour {
 		StatusMenu = statusMenu.selectMap;
 		scoresController.checkMap(0);
 		MapSelect = 0;
+		nameScene = "game0";
 		NextBtnMap.SetActive(true);
 		foreach (GameObject item in Helps) {
 			item.SetActive(false);

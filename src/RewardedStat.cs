@@ -86,7 +86,7 @@ public class RewardedStat : MonoBehaviour {
 
 		CurrentPoint.text = "" + Stats.Money;
 
-		if(curLevel < 58)
+		if(curLevel < 59)
 		{
 			TargetPoint.text = "" + UtilSkill.Instance.lvlCur[curLevel];
 			MainText.text = "" + (curLevel + 1);

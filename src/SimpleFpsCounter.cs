@@ -26,7 +26,7 @@ public class SimpleFpsCounter : MonoBehaviour
 	void Awake()
 	{
 		infoRect = ConvertRect(InfoRect);
-		style.fontSize = 32;
+		style.fontSize = (int)FontSize;
 		style.fontStyle = FontStyle.Bold;
     }
 

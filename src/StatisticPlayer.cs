@@ -117,6 +117,11 @@ public class StatisticPlayer : MonoBehaviour {
 		tripsN = PlayerPrefs.GetInt("trips", 0);
 		tripsCur = passCur = ticketsCur = 0;
 		zvanie = PlayerPrefs.GetInt("persImage", 0);
+		foreach (Image[] images in new[] { ZvanieStatisticWindow, ZvanieMain, Avatar }) {
+			foreach (Image image in images) {
+				image.enabled = false;
+			}
+		}
 		ZvanieStatisticWindow[zvanie].enabled = true;
 		ZvanieMain[zvanie].enabled = true;
 		foreach (Image pers in Pers) {
@@ -129,7 +134,7 @@ public class StatisticPlayer : MonoBehaviour {
 			PlayerPrefs.SetInt("howNext", index);
 			PlayerPrefs.Save();
 		}
-		if (curLevel < 58) {
+		if (curLevel < 59) {
 				targetMoney = UtilSkill.Instance.lvlCur[curLevel];
 		} else {
 			targetMoney = UtilSkill.Instance.lvlCur[59];

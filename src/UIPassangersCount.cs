@@ -22,7 +22,7 @@ public class UIPassangersCount : MonoBehaviour
 			Destroy( this );
 		}
 
-		lastValue = GameController.Instance.tickets;
+		lastValue = GameController.Instance.passangersTransfered;
 		
 		startTime = -1;
 	}

@@ -9,9 +9,9 @@ public class UISpeedLeveler : MonoBehaviour {
 	public Slider slider;
 
 	void Update () {
-		recomendedSpeedLabel.text = (TrainSpeedControlManager.Instance.speedRecomendation * 3.6f).ToString ("0");
+		recomendedSpeedLabel.text = (TrainSpeedControlManager.Instance.speedRecomendation * UISpeedometer.Instance.speedKoef).ToString ("0");
 		recomendedSlider.value = MpsToSliderValue (TrainSpeedControlManager.Instance.speedRecomendation);
-		maxSpeedLabel.text = (Train.player.trainController.maxSpeed*3.6f).ToString ();
+		maxSpeedLabel.text = (Train.player.trainController.maxSpeed*UISpeedometer.Instance.speedKoef).ToString ("0");
 
 		if (autobotMode)
 						Train.player.trainUserController.vertical = recomendedSlider.value;

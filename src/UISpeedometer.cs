@@ -38,7 +38,7 @@ public class UISpeedometer : MonoBehaviour
 			warningMark.text =  speedMetric;
 		} else {
 			CDebug.Log ("MPH");
-			speedKoef = 2.52f;
+			speedKoef = 2.237f;
 			speedMetric = "mph";
 			speedMark.text = speedMetric;
 			warningMark.text =  speedMetric;

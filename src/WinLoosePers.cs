@@ -31,7 +31,7 @@ public class WinLoosePers : MonoBehaviour {
 				break;
 			case 2:
 				SortActivate(1);
-				PersTexture[0].mainTexture = PersImage[2];
+				PersTexture[1].mainTexture = PersImage[2];
 				break;
 			case 3:
 				SortActivate(1);

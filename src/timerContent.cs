@@ -96,6 +96,7 @@ public class timerContent : MonoBehaviour
     {
         ActiveButton.SetActive(false);
         TimerObj.SetActive(true);
+        textTimer.enabled = true;
         dt = new DateTime(PlayerPrefs.GetInt("yr"), PlayerPrefs.GetInt("mh"), PlayerPrefs.GetInt("dy"),
                           PlayerPrefs.GetInt("hr"),
                           PlayerPrefs.GetInt("me"), PlayerPrefs.GetInt("sd"));

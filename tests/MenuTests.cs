@@ -80,6 +80,9 @@ public class MenuTests : GameTest {
 		Assert.Equal(1f, Find<MenuController>().Mph.color.a);
 		StartLevel();
 		Assert.Contains("UISpeedometer.speedMark: mph", Program.Show());
+		Lever(0.6f);
+		Run("wait 3");
+		Assert.Equal(Mathf.RoundToInt(Train.player.trainController.speed * 2.237f).ToString(), UISpeedometer.Instance.label.text);
 	}
 
 	[Fact]
@@ -216,6 +219,8 @@ public class MenuTests : GameTest {
 				Assert.False(timer.TimerObj.activeSelf);
 				Assert.True(timer.ActiveButton.activeSelf);
 				Assert.Equal(0, PlayerPrefs.GetInt("timerReward"));
+				Run("RewardedStat.OpenWindow", "RewardedStat.GetReward", "wait 1");
+				Assert.True(timer.textTimer.enabled);
 			}
 		}
 	}

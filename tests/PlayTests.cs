@@ -16,11 +16,15 @@ public class PlayTests : GameTest {
 
 	[Fact]
 	public void AnOpenMapLoadsThroughTheLoadingSceneAndALockedOneIsRefused() {
+		PlayerPrefs.SetInt("lvlP", 14);
+		PlayerPrefs.Save();
 		StartGame();
+		// Map 1 chosen, then back: a new visit to the maps starts again from map 0.
+		Run("MenuController.PlayBtn", "wait 3", "MenuController.GoToMapSelect", "MenuController.ClickMap 1", "MenuController.BackBtn");
 		Run("MenuController.PlayBtn", "wait 3", "MenuController.GoToMapSelect", "MenuController.ClickMap 2");
 		Assert.Equal(0, PlayerPrefs.GetInt("playerMap"));
 		Assert.Contains("Unlocks at level 40", Program.Show());
-		Run("MenuController.ClickMap 0", "MenuController.GoToLevel");
+		Run("MenuController.GoToLevel");
 		Assert.Equal("loading", Application.loadedLevelName);
 		Run("wait 12");
 		Assert.Equal("game0", Application.loadedLevelName);
@@ -115,5 +119,19 @@ public class PlayTests : GameTest {
 		Assert.Equal(86, Stats.Money);
 		Assert.Equal(3, PlayerPrefs.GetInt("lvlP"));
 		Assert.Contains("UICoinCounter.LevelMain: 4", Program.Show());
+	}
+
+	[Fact]
+	public void ResultsThatReachTheNextRankShowItsImage() {
+		PlayerPrefs.SetInt("lvlP", 38);
+		PlayerPrefs.Save();
+		StartLevel();
+		Stats.Money = 979;
+		GameController.Instance.passangersTransfered = 1;
+		Run("NGameMenu.OnWon", "wait 3");
+		WinLoosePers pers = WinLoosePers.Instance;
+		Assert.Equal(2, PlayerPrefs.GetInt("persImage"));
+		Assert.True(pers.PersTexture[1].enabled);
+		Assert.Equal(pers.PersImage[2], pers.PersTexture[1].mainTexture);
 	}
 }
