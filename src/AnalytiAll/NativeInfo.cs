@@ -58,7 +58,10 @@ namespace AnalytiAll
             {
                 // If the constructor throws, the assignment never happens and the previous
                 // reference is kept. On the first start it stays null, and all events are dropped.
-                eventGenerator = new AndroidJavaClass("com.ssd.analytics.EventGenerator");
+                // A new reference releases the previous one.
+                AndroidJavaClass generator = new AndroidJavaClass("com.ssd.analytics.EventGenerator");
+                if (eventGenerator != null) { eventGenerator.Dispose(); }
+                eventGenerator = generator;
             }
             catch (Exception exc)
             {
@@ -69,7 +72,7 @@ namespace AnalytiAll
             {
                 AndroidJavaObject mActivity = null;
                 // The using block releases only the UnityPlayer class handle; the activity
-                // reference taken from it is still used after the block.
+                // reference taken from it is used after the block, then released with the listener.
                 using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                 {
                     if (jc != null)
@@ -79,6 +82,8 @@ namespace AnalytiAll
                 AndroidJavaClass lifecycleListener = new AndroidJavaClass("com.ssd.analytics.LifecycleListener");
                 if (lifecycleListener != null)
                     lifecycleListener.CallStatic("onApplicationStart", mActivity);
+                lifecycleListener.Dispose();
+                if (mActivity != null) { mActivity.Dispose(); }
 
                 if (DebugMode)
                 { if (amLogger != null) { amLogger.Log("Call Native. StartApp with: com.ssd.analytics.LifecycleListener.onApplicationStart"); } }
@@ -99,6 +104,7 @@ namespace AnalytiAll
                 AndroidJavaClass lifecycleListener = new AndroidJavaClass("com.ssd.analytics.LifecycleListener");
                 if (lifecycleListener != null)
                     lifecycleListener.CallStatic("onApplicationStop");
+                lifecycleListener.Dispose();
 
                 if (DebugMode)
                 {
