@@ -168,8 +168,8 @@ public class LevelTests : GameTest {
 	public void SoundsFollowTheGame() {
 		StartLevel();
 		var ambience = UnityEngine.Object.FindObjectsOfType<CustomAudioSource>().First(c => c.name == "TunnelAmbience");
-		Assert.Equal(1f, ambience.GetComponent<AudioSource>().spatialBlend);
 		AudioSource tunnel = ambience.GetComponent<AudioSource>();
+		Assert.Equal(1f, tunnel.spatialBlend);
 		Assert.Contains(tunnel.clip, ambience.LoopSounds);
 		Assert.Equal(0.5f, tunnel.volume);
 		// Paused between two of its clips, the loop goes on after the resume.

@@ -107,15 +107,20 @@ public class PlayTests : GameTest {
 		Assert.Contains("UICoinCounter.goldCount: " + Stats.Money, Program.Show());
 	}
 
-	[Fact]
-	public void ResultsAfterAFineShowTheSavedLevel() {
-		PlayerPrefs.SetInt("lvlP", 3);
+	/// A level won with one passenger and the given fines, from the given saved level and money.
+	void WinWithOnePassanger(int level, int money, int tickets) {
+		PlayerPrefs.SetInt("lvlP", level);
 		PlayerPrefs.Save();
 		StartLevel();
-		Stats.Money = 86;
+		Stats.Money = money;
 		GameController.Instance.passangersTransfered = 1;
-		GameController.Instance.tickets = 1;
+		GameController.Instance.tickets = tickets;
 		Run("NGameMenu.OnWon", "wait 3");
+	}
+
+	[Fact]
+	public void ResultsAfterAFineShowTheSavedLevel() {
+		WinWithOnePassanger(3, 86, 1);
 		Assert.Equal(86, Stats.Money);
 		Assert.Equal(3, PlayerPrefs.GetInt("lvlP"));
 		Assert.Contains("UICoinCounter.LevelMain: 4", Program.Show());
@@ -123,12 +128,7 @@ public class PlayTests : GameTest {
 
 	[Fact]
 	public void ResultsThatReachTheNextRankShowItsImage() {
-		PlayerPrefs.SetInt("lvlP", 38);
-		PlayerPrefs.Save();
-		StartLevel();
-		Stats.Money = 979;
-		GameController.Instance.passangersTransfered = 1;
-		Run("NGameMenu.OnWon", "wait 3");
+		WinWithOnePassanger(38, 979, 0);
 		WinLoosePers pers = WinLoosePers.Instance;
 		Assert.Equal(2, PlayerPrefs.GetInt("persImage"));
 		Assert.True(pers.PersTexture[1].enabled);

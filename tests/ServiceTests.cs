@@ -69,16 +69,13 @@ public class ServiceTests : GameTest, IDisposable {
 		VoiceManager voice = Scenes.Fill(source.gameObject.AddComponent<VoiceManager>());
 		voice.isStation = true;
 		EngineHost.Step(0.02f);
-		voice.ClickRecord();
-		EngineHost.Run(1.5f);
-		voice.PopUpEnd();
-		voice.ClickRecord();
-		Assert.False(source.isPlaying);
-		voice.ClickRecord();
-		EngineHost.Run(1f);
-		voice.PopUpEnd();
-		voice.ClickRecord();
-		Assert.False(source.isPlaying);
+		foreach (float take in new[] { 1.5f, 1f }) {
+			voice.ClickRecord();
+			EngineHost.Run(take);
+			voice.PopUpEnd();
+			voice.ClickRecord();
+			Assert.False(source.isPlaying);
+		}
 
 		voice.ClickRecord();
 		EngineHost.Run(10.1f);
