@@ -63,7 +63,7 @@ public class Route : MonoBehaviour
 		points.AddRange(newPoints);
 		SortPoints();
 		
-		for(int i = 0; i < points.Count - 4; i++)
+		for(int i = 0; i < points.Count - 3; i++)
 		{
 			Vector3 p0 = points[i].position;
 			Vector3 p1 = points[i + 1].position;
