@@ -105,7 +105,7 @@ public class DepoController : MonoBehaviour
             }
 
             // Placed 0.38 units above this anchor, with its rotation.
-            currentTrain = Instantiate(trainPrefabs[i], new Vector3(transform.position.x, transform.position.y + 0.38f, transform.position.z), transform.rotation)  as Train;
+            currentTrain = Instantiate(trainPrefabs[i], new Vector3(transform.position.x, transform.position.y + 0.38f, transform.position.z), transform.rotation);
             // Driving, routing, passengers and input are switched off so the preview stays static.
             // Its camera and lights are disabled so they do not affect the depot view. Each lookup
             // assumes the component exists.
@@ -120,7 +120,7 @@ public class DepoController : MonoBehaviour
             if (spawnVagons)
             {
                 // The wagon prefab shares the train's index and attaches at vagonLink.
-                currentVagon = Instantiate(vagonPrefabs[i], currentTrain.vagonLink.position, currentTrain.vagonLink.rotation) as Train;
+                currentVagon = Instantiate(vagonPrefabs[i], currentTrain.vagonLink.position, currentTrain.vagonLink.rotation);
                 currentVagon.enabled = false;
                 currentVagon.GetComponent<RouteFollower>().enabled = false;
                 currentVagon.GetComponentInChildren<TrainPassangersHolder>().enabled = false;

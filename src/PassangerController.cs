@@ -165,8 +165,6 @@ public class PassangerController : MonoBehaviour
     {
         Vector3 randomPoint;
 
-        randomPoint = new Vector3();
-
         if (col)
         {
             randomPoint = Utils.GetRandomPositionInsideCollider(col);

@@ -70,11 +70,6 @@ public class Route : MonoBehaviour
 			Vector3 p2 = points[i + 2].position;
 			Vector3 p3 = points[i + 3].position;
 			
-			float d1 = Vector3.Distance(p0, p1);
-			float d2 = Vector3.Distance(p2, p3);
-			
-			float alt = Mathf.InverseLerp(d1, d2, 0.5f);
-			
 			points[i + 1].position = Utils.CatmullRom(p0, p1, p2, p3, 0.5f);
 		}
 	}

@@ -78,7 +78,7 @@ public class StatUser : MonoBehaviour {
 
 		form = new WWWForm();
 		form.AddField("userID", "");
-		WWW w = new WWW( serverURL + "infoClick/?userID=" + PlayerPrefsHelper.GetString("LoginId", "") + "&appName=SubwaySimulator3D", form);
+		new WWW( serverURL + "infoClick/?userID=" + PlayerPrefsHelper.GetString("LoginId", "") + "&appName=SubwaySimulator3D", form);
 	}
 
 	public void CloseInfo(){
@@ -87,7 +87,7 @@ public class StatUser : MonoBehaviour {
 
 		form = new WWWForm();
 		form.AddField("userID", "");
-		WWW w = new WWW( serverURL + "timeInfo/?userID=" + PlayerPrefsHelper.GetString("LoginId", "") + "&appName=SubwaySimulator3D&timeStemp=" + TimeSec, form);
+		new WWW( serverURL + "timeInfo/?userID=" + PlayerPrefsHelper.GetString("LoginId", "") + "&appName=SubwaySimulator3D&timeStemp=" + TimeSec, form);
 		
 		resTime = 0;
 		CDebug.Log ("Time = " + TimeSec);

@@ -53,18 +53,18 @@ public class TrainSpawner : MonoBehaviour
     public void SpawnTrain()
     {
         //instantiate the train
-        Train trainHead = (Train) Instantiate(trainPrefab, spawnPoint.position, spawnPoint.rotation);
+        Train trainHead = Instantiate(trainPrefab, spawnPoint.position, spawnPoint.rotation);
         Train[] vagons = new Train[GameController.Instance.vagonCount];
 
         for (int i = 0; i < GameController.Instance.vagonCount; i++)
         {
             if (i == 0)
             {
-                vagons[i] = (Train) Instantiate(vagonPrefab, trainHead.vagonLink.position, trainHead.vagonLink.rotation);
+                vagons[i] = Instantiate(vagonPrefab, trainHead.vagonLink.position, trainHead.vagonLink.rotation);
             }
             else
             {
-                vagons[i] = (Train) Instantiate(vagonPrefab, vagons[i - 1].vagonLink.position, vagons[i - 1].vagonLink.rotation);
+                vagons[i] = Instantiate(vagonPrefab, vagons[i - 1].vagonLink.position, vagons[i - 1].vagonLink.rotation);
             }
         }
 

@@ -40,8 +40,8 @@ public class UITickets : MonoBehaviour {
 				lastValue = GameController.Instance.tickets;
 			}
 			Invoke ("DisableLights", 1.0f);
-			label.color = Color.Lerp (normColor, overSpeedColor, (float)GameController.Instance.tickets/(float)GameController.Instance.maxTickets);
-			label.effectColor = Color.Lerp (normOutlineColor, overSpeedOutlineColor, (float)GameController.Instance.tickets/(float)GameController.Instance.maxTickets);
+			label.color = Color.Lerp (normColor, overSpeedColor, (float)GameController.Instance.tickets/GameController.Instance.maxTickets);
+			label.effectColor = Color.Lerp (normOutlineColor, overSpeedOutlineColor, (float)GameController.Instance.tickets/GameController.Instance.maxTickets);
 		}
 	}
 
