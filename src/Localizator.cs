@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// English strings from Resources/strings.txt, one "key=value" a line (the value kept to its last character). The text of a label is its key;
+/// English strings from Resources/strings.txt, one "key=value" a line (the value kept whole, trailing spaces too). The text of a label is its key;
 /// an unknown key comes back as it was.
 /// </summary>
 public static class Localizator {

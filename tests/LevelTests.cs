@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// The level's jobs beyond the main path: fines, loss, pause, cameras, sounds and lights, route events, the
+/// What a level does beyond the main path: fines, loss, pause, cameras, sounds and lights, route events, the
 /// loading screen's effects, the ball and the level tools; then the rules they rest on.
 public class LevelTests : GameTest {
 	static TrainSpeedControlManager Speed { get { return TrainSpeedControlManager.Instance; } }
@@ -14,7 +14,7 @@ public class LevelTests : GameTest {
 
 	/// Runs frames until done, failing after the given seconds.
 	static void RunUntil(Func<bool> done, float seconds = 60f) {
-		for (float t = 0; !done(); t += 0.02f) {
+		for (float t = 0; !done(); t += Program.FrameTime) {
 			Assert.True(t < seconds, "timed out");
 			Run("wait 0.02");
 		}

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// The menu and depot jobs through the example's `menu` scene, then the rules they rest on.
+/// The menu's and depot's handlers through the example's `menu` scene, then the rules they rest on.
 public class MenuTests : GameTest {
 	static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 

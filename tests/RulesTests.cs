@@ -60,12 +60,12 @@ public class RulesTests : GameTest {
 		var shower = new GameObject("Shower").AddComponent<NGameMenuStateShower>();
 		shower.showOnlyOn = NGameMenu.NGameMenuState.Pause;
 		shower.objects = new[] { new GameObject("PausePanel") };
-		EngineHost.Step(0.02f);
+		EngineHost.Step(Program.FrameTime);
 		Assert.Equal(NGameMenu.NGameMenuState.Normal, menu.State);
 		Assert.False(shower.objects[0].activeSelf);
 
 		menu.OnPauseButton_Click();
-		EngineHost.Step(0.02f);
+		EngineHost.Step(Program.FrameTime);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(shower.objects[0].activeSelf);
 
@@ -88,7 +88,7 @@ public class RulesTests : GameTest {
 		Assert.Equal("no_such_key", Localizator.Localize("no_such_key"));
 		var label = new GameObject("Label").AddComponent<LocalizedUILabel>();
 		label.text = "Passangers";
-		EngineHost.Step(0.02f);
+		EngineHost.Step(Program.FrameTime);
 		Assert.Equal("Passengers", label.text);
 	}
 }

@@ -33,7 +33,7 @@ public class ServiceTests : GameTest, IDisposable {
 
 	// Runs frames until the stats server has answered.
 	void Until(Func<bool> done) {
-		for (var clock = Stopwatch.StartNew(); !done(); EngineHost.Step(0.02f))
+		for (var clock = Stopwatch.StartNew(); !done(); EngineHost.Step(Program.FrameTime))
 			Assert.True(clock.Elapsed.TotalSeconds < 20, "timed out");
 	}
 
@@ -68,7 +68,7 @@ public class ServiceTests : GameTest, IDisposable {
 		var source = new GameObject("Voice").AddComponent<AudioSource>();
 		VoiceManager voice = Scenes.Fill(source.gameObject.AddComponent<VoiceManager>());
 		voice.isStation = true;
-		EngineHost.Step(0.02f);
+		EngineHost.Step(Program.FrameTime);
 		foreach (float take in new[] { 1.5f, 1f }) {
 			voice.ClickRecord();
 			EngineHost.Run(take);
@@ -160,7 +160,7 @@ public class ServiceTests : GameTest, IDisposable {
 		var manual = UnityEngine.Object.FindObjectOfType<BannerManual>();
 		manual.ShowBanner();
 		Assert.False(MusicPlayer.Instance.gameObject.activeSelf || MenuMusic.Instance.gameObject.activeSelf);
-		EngineHost.Step(0.02f);
+		EngineHost.Step(Program.FrameTime);
 		Assert.True(MusicPlayer.Instance.gameObject.activeSelf && MenuMusic.Instance.gameObject.activeSelf);
 		Run("BannerManual.OnApplicationFocus false", "BannerManual.OnApplicationFocus true");
 		Assert.Equal(3, shown);
